@@ -1,0 +1,22 @@
+using UnityEngine;
+using GALDETRO.PlayerProgress.Clearer;
+
+namespace GALDETRO {
+    public class DataVersionMarker : MonoBehaviour
+    {
+        private const string DataVersionMarkerKey = "DataVersion";
+
+        private const string CurrentVersion = "v0";
+
+        void Awake()
+        {
+            SaveCurrentVersion();
+        }
+
+        void SaveCurrentVersion()
+        {
+            PlayerPrefs.SetString(DataVersionMarkerKey, CurrentVersion);
+            PlayerPrefs.Save();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool.Build
+{
+    public class ScenesBuildSetting : ScriptableObject
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool.DataSimulation
+{
+    public class CharacterProgressSimulator : ScriptableObject
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using GALDETRO.GamePlay;
+
+namespace GALDETRO.DevTool
+{
+    [RequireComponent(typeof(GameInput))]
+    public class KeyboardInput : MonoBehaviour
+    {
+
+    }
+}

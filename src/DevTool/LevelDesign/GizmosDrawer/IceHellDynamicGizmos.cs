@@ -1,0 +1,12 @@
+using UnityEngine;
+using GALDETRO.GamePlay.MirrorMirror;
+
+namespace GALDETRO.DevTool.LevelDesign.GizmosDrawer
+{
+    public class IceHellDynamicGizmos : MonoBehaviour
+    {
+        public void OnDrawGizmos()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using GALDETRO.GamePlay.Movement;
+
+namespace GALDETRO.DevTool.LevelDesign
+{
+    public class ObjectFollowerSimpleEditor : ObjectFollower
+    {
+    }
+}

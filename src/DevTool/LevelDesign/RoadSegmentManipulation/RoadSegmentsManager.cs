@@ -1,0 +1,10 @@
+using UnityEngine;
+using GALDETRO.GamePlay.RoadLine;
+
+namespace GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation
+{
+    public class RoadSegmentsManager : MonoBehaviour
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using GALDETRO.GamePlay.RoadLine;
+
+namespace GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation.RoadSegmentsScene.EndlessDesign
+{
+    public class EndlessDesignManager : MonoBehaviour
+    {
+    }
+}

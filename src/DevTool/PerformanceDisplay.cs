@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GALDETRO.DevTool
+{
+    public class PerformanceDisplay : MonoBehaviour
+    {
+    }
+}

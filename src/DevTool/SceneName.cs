@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GALDETRO.DevTool
+{
+    [ExecuteInEditMode]
+    public class SceneName : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace GALDETRO.GamePlay
+{
+    [DisallowMultipleComponent]
+    public class ExplosionKindTag : MonoBehaviour
+    {
+        [SerializeField]
+        private ExplosionKind explosionKind;
+
+        public ExplosionKind ExplosionKind
+        {
+            get
+            {
+                return explosionKind;
+            }
+        }
+    }
+}

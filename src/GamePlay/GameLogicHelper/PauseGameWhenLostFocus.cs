@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace GALDETRO.GamePlay.GameLogicHelper
+{
+    public class PauseGameWhenLostFocus : MonoBehaviour
+    {
+        [SerializeField]
+        private bool pauseGameWhenLostFocus;
+
+        public void OnApplicationFocus(bool focus)
+        {
+            if (GameController.Current.GameState != GameState.Playing)
+                return;
+            if (!focus)
+            {
+                GameController.Current.PauseGame();
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.Events;
+using GALDETRO.GamePlay.StateMachinePattern;
+
+
+namespace GALDETRO.GamePlay.GameLogicHelper
+{
+    public class PetSummoner : MonoBehaviour
+    {
+        public void SummonPet()
+        {
+            InteractiveItem.PetStateMachine.StartSummoning();
+        }
+
+        public void MoveBackToGame()
+        {
+            InteractiveItem.PetStateMachine.NextState();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace GALDETRO.GamePlay.GameLogicHelper
+{
+    public class TimeRandomTrigger : MonoBehaviour
+    {
+        [SerializeField]
+        private UnityEvent triggeredEvent = new UnityEvent();
+        [SerializeField]
+        private float minInterval = 0.2f;
+        [SerializeField]
+        private float maxInterval = 5f;
+
+        public void OnEnable()
+        {
+            StartCoroutine(UpdateTrigger());
+        }
+
+        private IEnumerator UpdateTrigger()
+        {
+            float nextInterval = 0.00f;
+            while (true)
+            {
+                nextInterval = Random.Range(minInterval, maxInterval);
+                yield return new WaitForSeconds(nextInterval);
+                triggeredEvent.Invoke();
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using GALDETRO.GamePlay.Story;
+using GALDETRO.GamePlay.CloneRoadSegment;
+using UnityEngine;
+
+
+namespace GALDETRO.GamePlay
+{
+    public class GameModeSpecificInitializer : MonoBehaviour
+    {
+
+    }
+}

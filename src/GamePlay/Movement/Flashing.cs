@@ -1,0 +1,60 @@
+using System.Collections;
+using UnityEngine;
+
+namespace GALDETRO.GamePlay.Movement
+{
+    public class Flashing : MonoBehaviour
+    {
+        bool savedRendererState;
+        new Renderer renderer;
+        bool flashingFlag = false;
+
+        [SerializeField] float timeInterval = 0.3f;
+
+
+
+        void CacheComponents()
+        {
+            if (renderer == null)
+            {
+                renderer = GetComponent<Renderer>();
+            }
+        }
+
+        #region Public Methods
+
+        public void StartFlashing()
+        {
+            CacheComponents();
+
+            // Save for recovering later
+            savedRendererState = renderer.enabled;
+
+            flashingFlag = true;
+            StartCoroutine(Flash());
+        }
+
+        public void StopFlashing()
+        {
+            flashingFlag = false;
+        }
+
+        #endregion
+
+        #region Background Methods
+
+        IEnumerator Flash()
+        {
+            while (flashingFlag)
+            {
+                renderer.enabled = !renderer.enabled;
+                yield return new WaitForSeconds(timeInterval);
+            }
+
+            renderer.enabled = savedRendererState;
+            yield return null;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace GALDETRO.GamePlay.Movement 
+{
+	public class SpinerZ : MonoBehaviour
+	{
+
+		#region Serialized members
+		[SerializeField] [Tooltip("angle in Degree")] private float angularVelocity = 180;
+		#endregion
+     
+	    void Update()
+	    {
+			transform.Rotate(new Vector3(0, 0, angularVelocity * Time.deltaTime));
+		}
+
+		public void SetDirection(bool clockwise)
+		{
+			if (clockwise)
+				angularVelocity = -Mathf.Abs(angularVelocity);
+			else
+				angularVelocity = Mathf.Abs(angularVelocity);
+		}
+
+	}
+}

@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using GALDETRO.Animation;
+using UnityEngine;
+
+namespace GALDETRO.GamePlay.Pet
+{
+    public class PetStateMachine : MonoBehaviour
+    {
+        [SerializeField] private List<PetStateController> stateControllers = new List<PetStateController>();
+
+        [SerializeField] [Space] private PetStateController stateHandlingPlayerDead;
+        
+        
+        #region Serialized members
+        [Header("Support components")]
+        [SerializeField] private AnimationController petAnimationController;
+
+        [SerializeField] private Collider2D playerCollider;
+
+        [SerializeField] private Collider2D greenPowerCollider;
+        #endregion
+
+
+        private int currentState = 0;
+
+        private PetStateController currentController;
+
+        private int stateHandlingPlayerDeadId;
+        
+        private bool sleepingFlag;
+
+
+
+        #region Unity events
+        void Start()
+        {
+            this.CheckControllerSufficiency();
+
+            this.InitializeControllers();
+            
+            this.GetStateHandlingPlayerDeadId();
+            
+            this.Sleep();
+
+        }
+        #endregion
+        
+
+        #region Private methods
+
+        private void GetStateHandlingPlayerDeadId()
+        {
+            this.stateHandlingPlayerDeadId = this.stateControllers.IndexOf(this.stateHandlingPlayerDead);
+        }
+
+        private void CheckControllerSufficiency()
+        {
+            
+            
+            
+        }
+
+        private void InitializeControllers()
+        {
+            foreach (var t in this.stateControllers)
+            {
+                t.PetGameObject = this.gameObject;
+                t.PetStateMachine = this;
+                t.PetAnimationController = petAnimationController;
+                t.PlayerCollider = this.playerCollider;
+                t.GreenPowerCollider = this.greenPowerCollider;
+                t.Initialize();
+            }
+        }
+
+        private void SetState(int state)
+        {
+            this.currentState = state;
+            this.currentController = this.stateControllers[state];
+            this.currentController.gameObject.SetActive(true);
+            this.currentController.OnActive();
+        }
+        #endregion
+        
+
+
+        #region Public methods
+        public void NextState()
+        {
+            if (this.currentController != null)
+            {
+                this.currentController.gameObject.SetActive(false);
+                this.currentController.OnNextState();
+            }
+
+            if (this.currentState == this.stateControllers.Count - 1)
+                this.Sleep();
+            else
+                this.SetState(this.currentState + 1);
+        }
+
+        public void StartSummoning()
+        {
+            this.ShowThePet();
+            
+            this.SetState(0);
+
+            this.sleepingFlag = false;
+        }
+
+        public void OnPlayerDead()
+        {
+            if (!this.sleepingFlag && this.currentState != this.stateHandlingPlayerDeadId)
+                this.SetState(this.stateHandlingPlayerDeadId);
+        }
+
+        #endregion
+        
+        private void Sleep()
+        {
+            foreach (var t in this.stateControllers)
+                t.gameObject.SetActive(false);
+            
+            currentController = null;
+            currentState = -1;
+            
+            this.HideThePet();
+
+            this.sleepingFlag = true;
+        }
+
+        private void HideThePet()
+        {
+			petAnimationController.gameObject.SetActive(false);
+        }
+
+        private void ShowThePet()
+        {
+            petAnimationController.gameObject.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using GALDETRO.Events;
+
+namespace GALDETRO.GamePlay.Progress
+{
+    public class CoinProgress : MonoBehaviour
+    {
+        float coins = 0;
+
+        public int Coins
+        {
+            get
+            {
+                return (int)coins;
+            }
+        }
+
+        public int FinalCoins
+        {
+            get
+            {
+                int petLevel = GameSetting.CurrentSetting.PlayerLevel;
+                return GameSetting.CurrentSetting.PlayerPrototype.GetBonusCoins((int)coins, petLevel) + Coins;
+            }
+        }
+
+        public void OnHitCoin(GaldetroEventParameter p)
+        {
+            coins += p.Float;
+        }
+    }
+}

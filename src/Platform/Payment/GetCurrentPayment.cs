@@ -1,0 +1,10 @@
+namespace GALDETRO.Platform.Payment
+{
+    public static class GetCurrentPayment
+    {
+        public static IPayment CurrentPayment()
+        {
+            return new GooglePayment();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Component with no behaviour beyond an empty constructor.
+ */
+using UnityEngine;
+
+public class SortingLayerSetter : MonoBehaviour
+{
+    public SortingLayerSetter()
+    {
+
+    }
+
+}
