@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.PlayerProgress.Clearer;
 
 namespace GALDETRO {
     public class DataVersionMarker : MonoBehaviour

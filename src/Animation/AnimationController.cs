@@ -10,7 +10,7 @@ namespace GALDETRO.Animation
 
     public abstract class AnimationController : MonoBehaviour
     {
-        public abstract void SetAnimation(string animationName, bool loop, float timeScale, Action finishCallback, Action<GaldetroEventParameter> eventCallback);
+        public abstract void SetAnimation(string animationName, bool loop = false, float timeScale = 1f, Action finishCallback = null, Action<GaldetroEventParameter> eventCallback = null);
     }
 
 }

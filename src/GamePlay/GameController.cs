@@ -1,4 +1,3 @@
-using GALDETRO.GamePlay.Story;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,3 @@
-using GALDETRO.GamePlay.Story;
 using GALDETRO.GamePlay.CloneRoadSegment;
 using UnityEngine;
 

@@ -11,7 +11,6 @@ using UnityEngine;
 
 using GALDETRO.GamePlay.Player;
 using System;
-using GALDETRO.Level;
 
 namespace GALDETRO.PlayerProgress
 {

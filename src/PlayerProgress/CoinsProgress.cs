@@ -63,7 +63,7 @@ namespace GALDETRO.PlayerProgress
 
         private void CreateNewData()
         {
-            CurrentCoins = 99998888;
+            CurrentCoins = InitialCoins;
         }
 
         private void SaveData()

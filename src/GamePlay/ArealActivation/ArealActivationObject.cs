@@ -52,7 +52,7 @@ namespace GALDETRO.GamePlay.ArealActivation
         {
             get
             {
-                return Mathf.Abs(offsetRight * ActivationTransformLeft.lossyScale.x);
+                return Mathf.Abs(offsetRight * ActivationTransformRight.lossyScale.x);
             }
         }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using GALDETRO.GamePlay.StateMachinePattern;
 
 
 namespace GALDETRO.GamePlay.GameLogicHelper

@@ -22,6 +22,7 @@ namespace GALDETRO.GamePlay.GameLogicHelper
         {
             if (!countingDownFlag)
                 enabled = false;
+            countDownTimer = countDownTime;
         }
 
         public void StartCountingDown()

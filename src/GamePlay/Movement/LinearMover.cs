@@ -11,7 +11,7 @@ namespace GALDETRO.GamePlay.Movement
         [SerializeField] [Tooltip("Set to none in Editor to move the gameObject")]
         private Transform subjectTransform = null;
 
-        [SerializeField] private FlexibleVector3 velocity = new FlexibleVector3(5f, 0, 0);
+        [SerializeField] private FlexibleVector3 velocity = new Vector3(5f, 0, 0);
 
         [SerializeField] [Tooltip("Move in world space or local space")]
         private bool moveInWorldSpace = true;

@@ -1,5 +1,3 @@
-using CnControls;
-using Cinemachine.Utility;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.Movement

@@ -35,7 +35,7 @@ namespace GALDETRO.GamePlay.Movement
                 currentPosition.y = this.ground.position.y;
 
                 this.currentVelocity *= -1;
-				this.currentVelocity += burnedOutVelocity;
+				this.currentVelocity -= burnedOutVelocity;
             }
 
             this.transform.position = currentPosition;

@@ -87,11 +87,7 @@ namespace GALDETRO.GamePlay.Pet
         #region Public methods
         public void NextState()
         {
-            if (this.currentController != null)
-            {
-                this.currentController.gameObject.SetActive(false);
-                this.currentController.OnNextState();
-            }
+            this.EndCurrentState();
 
             if (this.currentState == this.stateControllers.Count - 1)
                 this.Sleep();
@@ -111,10 +107,22 @@ namespace GALDETRO.GamePlay.Pet
         public void OnPlayerDead()
         {
             if (!this.sleepingFlag && this.currentState != this.stateHandlingPlayerDeadId)
+            {
+                this.EndCurrentState();
                 this.SetState(this.stateHandlingPlayerDeadId);
+            }
         }
 
         #endregion
+
+        private void EndCurrentState()
+        {
+            if (this.currentController != null)
+            {
+                this.currentController.gameObject.SetActive(false);
+                this.currentController.OnNextState();
+            }
+        }
         
         private void Sleep()
         {

@@ -1,4 +1,5 @@
 using GALDETRO.GamePlay.Powerup;
+using Spine.Unity;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.Player

@@ -1,4 +1,3 @@
-using GALDETRO.GamePlay.InteractingItems;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.Powerup

@@ -2,7 +2,7 @@ using UnityEngine;
 
 using GALDETRO.GamePlay.Movement;
 
-using Sound = GALDETRO.Sound.SoundManager;
+using GALDETRO.Sound;
 using SoundEffectHandler = GALDETRO.Sound.SoundEffectHandler;
 using System.Collections;
 
@@ -49,7 +49,7 @@ namespace GALDETRO.GamePlay.Powerup
 		{
 			if (activeEffectSound != null)
 			{
-				Sound.PlayEffect(activeEffectSound);
+				SoundManager.PlayEffect(activeEffectSound);
 
 				yield return new WaitForSeconds(activeEffectSound.length);
 			}
@@ -66,7 +66,7 @@ namespace GALDETRO.GamePlay.Powerup
 				{
 					if (soundTimeCounter == 0.0f)
 					{
-						soundEffectHandler = Sound.PlayEffect(loopingEffectSound);
+						soundEffectHandler = SoundManager.PlayEffect(loopingEffectSound);
 					}
 
 					soundTimeCounter += Time.unscaledDeltaTime;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.Events;
 
 namespace GALDETRO.GamePlay.Progress
 {

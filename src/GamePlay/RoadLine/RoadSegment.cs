@@ -1,4 +1,3 @@
-using Game.Utilities;
 using GALDETRO.GamePlay.ArealActivation;
 using System;
 using System.Collections;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.GamePlay.MirrorMirror;
 
 namespace GALDETRO.DevTool.LevelDesign.GizmosDrawer
 {

@@ -1,4 +1,3 @@
-using Kit.DebugTool;
 using UnityEngine;
 
 

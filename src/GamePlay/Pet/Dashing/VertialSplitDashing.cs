@@ -1,5 +1,3 @@
-using Kit.DebugTool;
-using GALDETRO.GamePlay.Player.Control;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.Pet.Dashing

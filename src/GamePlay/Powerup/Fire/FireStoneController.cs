@@ -1,6 +1,5 @@
 using GALDETRO.Pooling;
 using UnityEngine;
-using SelleNo;
 using GALDETRO.GamePlay.Player.StateMachine;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.GamePlay.Movement;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using GALDETRO.Sound;
 
 namespace GALDETRO.GamePlay.Player.StateMachine.DieStates
 {
@@ -21,7 +22,7 @@ namespace GALDETRO.GamePlay.Player.StateMachine.DieStates
 
         public override void OnActive()
         {
-            Sound.SoundManager.PlayEffect(dieFadeSoundEffect);
+            SoundManager.PlayEffect(dieFadeSoundEffect);
             SetMovementComponents();
 
             dieParticleSystem.SetActive(true);

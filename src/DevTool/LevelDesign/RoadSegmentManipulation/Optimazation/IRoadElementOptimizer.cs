@@ -1,0 +1,6 @@
+namespace GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation.Optimazation
+{
+    public interface IRoadElementOptimizer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace GALDETRO
+{
+    public class GaldetroException : Exception
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GALDETRO.GamePlay
+{
+    public enum ExplosionKind
+    {
+        Common,
+        Fire,
+        Water
+    }
+}

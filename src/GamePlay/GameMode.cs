@@ -1,0 +1,10 @@
+namespace GALDETRO.GamePlay
+{
+    public enum GameMode
+    {
+        Tutorial,
+        Story,
+        Endless,
+        Test
+    }
+}

@@ -1,0 +1,10 @@
+namespace GALDETRO.GamePlay
+{
+    public enum GameState
+    {
+        Playing,
+        Paused,
+        Over,
+        Stopped
+    }
+}

@@ -1,0 +1,11 @@
+namespace GALDETRO.GamePlay.Player
+{
+    public enum PlayerCollisionEvent
+    {
+        None,
+        HitDeadlyObstacle,
+        HitSemiDeadlyObstacle,
+        HitPowerUp,
+        HitCoin
+    }
+}

@@ -1,0 +1,10 @@
+namespace GALDETRO.GamePlay
+{
+	public enum TransformBindingTarget
+	{
+		PlayerTransform,
+		PlayerWeakPoint,
+		PowerupBar,
+		RoadLine
+	}
+}
