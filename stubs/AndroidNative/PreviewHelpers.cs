@@ -22,9 +22,10 @@ public enum ScreenPosition
 /// <summary>A preview button; SAOnClickAction listens to its ActionClick.</summary>
 public class DefaultPreviewButton : MonoBehaviour
 {
-#pragma warning disable 0067 // nothing in the project clicks it
     public event Action ActionClick;
-#pragma warning restore 0067
+
+    /// <summary>A tap on the button (the host's or a test's part).</summary>
+    public void Click() => ActionClick?.Invoke();
 }
 
 /// <summary>Loads scenes by name.</summary>

@@ -1,0 +1,84 @@
+// Each test starts from a clean world: the engine stand-in emptied, a fresh PlayerPrefs file, the
+// game's kept singletons dropped, and the host's scene builders registered.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GALDETRO.Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GALDETRO.Tests
+{
+    public abstract class World : IDisposable
+    {
+        protected const float Step = Program.Step;
+        private readonly string prefsPath = Path.Combine(Path.GetTempPath(), "galdetro-" + Guid.NewGuid() + ".json");
+
+        protected World()
+        {
+            Environment.SetEnvironmentVariable("GALDETRO_PREFS", prefsPath);
+            StandIn.Reset();
+            DropKeptSingletons();
+            Scenes.Register();
+        }
+
+        public void Dispose()
+        {
+            StandIn.Reset();
+            File.Delete(prefsPath);
+        }
+
+        /// <summary>Static singletons, "current" objects and once-flags of the game's classes go back to unset.</summary>
+        private static void DropKeptSingletons()
+        {
+            foreach (var type in typeof(GamePlay.GameController).Assembly.GetTypes().Concat(typeof(StandIn).Assembly.GetTypes()))
+            {
+                if (type.ContainsGenericParameters)
+                    continue;
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (field.IsLiteral || field.IsInitOnly)
+                        continue;
+                    if (field.FieldType == typeof(bool))
+                        field.SetValue(null, false);
+                    else if (field.FieldType == type || field.FieldType.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType))
+                        field.SetValue(null, null);
+                }
+            }
+        }
+
+        protected static void Frames(float seconds) => StandIn.Run(seconds, Step);
+
+        protected static void Load(string scene)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+            StandIn.Frame(Step);
+        }
+
+        protected static T Find<T>(string name = null) where T : Component =>
+            StandIn.Objects.Where(go => go.activeInHierarchy && (name == null || go.name == name))
+                .Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+        protected static void Click(string name) => Program.Click(name);
+
+        /// <summary>What the game and the stand-ins print while the action runs.</summary>
+        protected static string Capture(Action action)
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+    }
+}
