@@ -34,7 +34,7 @@ namespace GALDETRO.Tests
         /// <summary>Static singletons, "current" objects and once-flags of the game's classes go back to unset.</summary>
         private static void DropKeptSingletons()
         {
-            foreach (var type in typeof(GamePlay.GameController).Assembly.GetTypes().Concat(typeof(StandIn).Assembly.GetTypes()))
+            foreach (var type in typeof(GamePlay.GameController).Assembly.GetTypes().Concat(typeof(StandIn).Assembly.GetTypes()).Concat(typeof(Program).Assembly.GetTypes()))
             {
                 if (type.ContainsGenericParameters)
                     continue;
