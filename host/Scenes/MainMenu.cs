@@ -38,7 +38,7 @@ namespace GALDETRO.Host
             UiButton("Play", play.transform, analytics, play.OnClick);
 
             EndlessButtons(canvas, launcher, analytics);
-            CharacterCards(canvas, analytics);
+            CharacterCards(canvas, refresher, analytics);
             Purchases(canvas, popup, refresher, analytics);
 
             var leaderboard = Build.Obj("LeaderboardButton", canvas);
@@ -93,16 +93,17 @@ namespace GALDETRO.Host
         }
 
         /// <summary>One card per character (Player0..2): upgrade, select or unlock, with the costs.</summary>
-        private static void CharacterCards(Transform canvas, GoogleAnalyticsComponent analytics)
+        private static void CharacterCards(Transform canvas, ContentRefresher refresher, GoogleAnalyticsComponent analytics)
         {
             for (int id = 0; id < 3; id++)
             {
                 var card = Build.Obj("Character" + id, canvas);
                 var provider = Build.Add<CharacterContentProvider>(card, "characterId", id);
-                var upgrade = UiButton("Upgrade" + id, card.transform, analytics);
-                var unlock = UiButton("Unlock" + id, card.transform, analytics);
+                var upgrade = UiButton("Upgrade" + id, card.transform, analytics, provider.UpgradeCurrentCharacter, refresher.Refresh);
+                var unlock = UiButton("Unlock" + id, card.transform, analytics, provider.UnlockCurrentCharacter, refresher.Refresh);
+                var select = UiButton("Select" + id, card.transform, analytics, provider.SelectCurrentCharacter, refresher.Refresh);
                 Build.Add<SelectCharacterUpgradeButton>(card, "characterContentProvider", provider,
-                    "upgradeButton", upgrade.gameObject, "selectButton", UiButton("Select" + id, card.transform, analytics).gameObject,
+                    "upgradeButton", upgrade.gameObject, "selectButton", select.gameObject,
                     "unlockButton", unlock.gameObject, "textUpgradeCost", Build.Text("UpgradeCost" + id, upgrade.transform),
                     "textUnlockCost", Build.Text("UnlockCost" + id, unlock.transform));
             }

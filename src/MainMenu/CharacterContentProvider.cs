@@ -1,6 +1,7 @@
 /*
  * Gives the character screen the content of the character it shows, built afresh from
- * CharacterProgress and the character's PlayerPrototype on each request.
+ * CharacterProgress and the character's PlayerPrototype on each request, and buys, upgrades and
+ * selects that character with the player's coins at the prototype's costs.
  */
 using GALDETRO.GamePlay.Player;
 using GALDETRO.PlayerProgress;
@@ -16,6 +17,26 @@ namespace GALDETRO.MainMenu
         public int CurrentCharacterId { get => characterId; }
 
         public CharacterContent CurrentCharacterContent { get => BuildCharacterContent(characterId); }
+
+        public void UnlockCurrentCharacter()
+        {
+            if (CoinsProgress.Instance.TryToConsumeCoins(PlayerPrototype.GetPlayerPrototypeById(characterId).CharacterCost))
+                CharacterProgress.Instance.UnlockCharacter(characterId);
+        }
+
+        public void UpgradeCurrentCharacter()
+        {
+            CharacterProgress characterProgress = CharacterProgress.Instance;
+
+            if (!characterProgress.IsAtMaxLevel(characterId)
+                && CoinsProgress.Instance.TryToConsumeCoins(characterProgress.GetCharacterNextUpgradeCost(characterId)))
+                characterProgress.UpgradeCharacter(characterId);
+        }
+
+        public void SelectCurrentCharacter()
+        {
+            CharacterProgress.Instance.SetCurrentCharacter(characterId);
+        }
 
         private CharacterContent BuildCharacterContent(int characterId)
         {
