@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace GALDETRO.Host
@@ -74,11 +75,18 @@ namespace GALDETRO.Host
 
         private static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-        /// <summary>A tap on the active button or toggle of that name, then one frame.</summary>
+        /// <summary>A tap on the active button or toggle of that name, then one frame. The tap reaches the
+        /// object's EventTrigger (pointer down, up, click) even when the button is not interactable.</summary>
         public static void Click(string name)
         {
             var button = Active<Button>().FirstOrDefault(b => b.name == name);
             var toggle = Active<Toggle>().FirstOrDefault(t => t.name == name);
+            var target = button != null ? button.gameObject : toggle?.gameObject;
+            if (target != null)
+                foreach (var type in new[] { EventTriggerType.PointerDown, EventTriggerType.PointerUp, EventTriggerType.PointerClick })
+                    foreach (var trigger in target.GetComponents<EventTrigger>())
+                        foreach (var entry in trigger.triggers.Where(e => e.eventID == type))
+                            entry.callback.Invoke(new BaseEventData());
             if (button != null && button.interactable)
                 button.onClick.Invoke();
             else if (toggle != null)

@@ -64,6 +64,26 @@ namespace GALDETRO.Tests
 
         protected static void Click(string name) => Program.Click(name);
 
+        /// <summary>Launches a game from the main menu's launcher, as its buttons do, and runs until "Scenes/GamePlay" plays.</summary>
+        protected static void Launch(GamePlay.GameMode mode, int storyId = 0)
+        {
+            Load(Scenes.MainMenu);
+            var launcher = Find<GamePlayLauncher>();
+            if (mode == GamePlay.GameMode.Story)
+                launcher.StartLaunchingStoryMode(storyId);
+            else if (mode == GamePlay.GameMode.Tutorial)
+                launcher.StartLaunchingTutorialMode();
+            else
+            {
+                launcher.GameMode = mode;
+                launcher.PlayerPrototype = PlayerProgress.CharacterProgress.Instance.CurrentPlayerPrototype;
+                launcher.StartLaunchingGamePlaySceneByBuildingNewSetting();
+            }
+            for (int frame = 0; frame < 300 && Find<GamePlay.GameController>() == null; frame++)
+                StandIn.Frame(Step);
+            Assert.NotNull(Find<GamePlay.GameController>());
+        }
+
         /// <summary>What the game and the stand-ins print while the action runs.</summary>
         protected static string Capture(Action action)
         {

@@ -102,7 +102,7 @@ namespace GALDETRO.Host
             private readonly GameObject progress = Build.Obj("Progress");
             private readonly GameObject game = Build.Obj("GameController");
             private readonly GameObject roadLineObject = Build.Obj("RoadLine");
-            private readonly GameObject cameraObject = Build.Obj("Camera", null, 5, 0);
+            private readonly GameObject cameraObject = Build.Obj("Camera");
             private readonly GameObject playerObject = Build.Obj("Player");
             private readonly GameObject dustObject = Build.Obj("Dust");
             private readonly GameObject road = Build.Obj("Road");
@@ -111,11 +111,12 @@ namespace GALDETRO.Host
             private readonly GameObject coinsDash = Build.Obj("CoinsDash", null, 0, 15);
             private readonly GameObject pet = Build.Obj("Pet", null, -100, 10);
             private readonly GameObject powerups = Build.Obj("PowerupControllersManager");
+            private readonly GameObject bulletPools = Build.Obj("BulletPools");
             private readonly GameObject music = Build.Obj("Music");
             private readonly GameObject canvas = Build.Obj("Canvas");
             private readonly GameObject tutorial = Build.Obj("Tutorial");
 
-                        private ScoreProgress score;
+            private ScoreProgress score;
             private CoinProgress coins;
             private DistanceProgress distance;
             private SkillFillingProgress skill;
@@ -475,9 +476,9 @@ namespace GALDETRO.Host
                 Controller<WindStoneController>(PowerupKind.AbililtyWind, "cameraZoom", cameraZoom, "activeEffectSound", Build.Clip("AbilityWind"));
             }
 
-            /// <summary>A bullet pool: a scene object (not a child of the manager, which takes only controllers).</summary>
+            /// <summary>A bullet pool, kept apart from the manager, whose direct children are the controllers.</summary>
             private SimplePool BulletPool(string name, RecyclableObject prototype) =>
-                Build.Add<SimplePool>(Build.Obj(name, game.transform), "initialInstances", 10, "recyclableObjectPrototype", prototype);
+                Build.Add<SimplePool>(Build.Obj(name, bulletPools.transform), "initialInstances", 10, "recyclableObjectPrototype", prototype);
 
             private void MusicObject() => Build.Add<GamePlayBackgroundMusicController>(music);
 
@@ -528,14 +529,13 @@ namespace GALDETRO.Host
             }
 
             /// <summary>A tap button that the tutorial can hide and highlight: its EventTrigger's first entry
-            /// receives the tap (the engine sends a tap to the object's EventTrigger as well as to its Button).</summary>
+            /// receives the tap.</summary>
             private static TutorialInputItem TapButton(string name, Transform parent, params UnityAction[] onClick)
             {
                 var button = Build.Button(name, parent, onClick);
                 var trigger = Build.Add<EventTrigger>(button.gameObject);
                 var entry = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
                 trigger.triggers.Add(entry);
-                button.onClick.AddPersistentListener(() => entry.callback.Invoke(new BaseEventData()));
                 var highlight = Inactive(name + "Highlight", button.transform);
                 return Build.Add<TutorialInputItem>(button.gameObject, "onHighlightingGameObject", highlight, "eventTrigger", trigger);
             }
@@ -628,9 +628,8 @@ namespace GALDETRO.Host
                 Listen(moveBack, "backToGameEvent", mount.OnFinishBonusScene);
 
                 // The endless reposity is destroyed in the other modes: the engine skips a destroyed target.
-                var endless = endlessReposity;
                 Listen(gameController, "EndGameEvent", () => gameOverPanel.SetActive(true), gameOverSound.PlaySound,
-                    () => { if (endless != null) endless.OnEndGame(); }, submitHighScore.OnSubmitHighScore);
+                    endlessReposity.OnEndGame, submitHighScore.OnSubmitHighScore);
             }
 
             private static void On(object component, string unityEvent, params UnityAction<GaldetroEventParameter>[] calls)

@@ -16,6 +16,7 @@ using GALDETRO.GamePlay.GameLogicHelper;
 using GALDETRO.GamePlay.Movement;
 using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay.Powerup;
+using GALDETRO.GamePlay.Powerup.Fire;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.GamePlay.RoadLine.RoadSegmentsScene;
 using GALDETRO.GamePlay.Tutorial;
@@ -268,11 +269,13 @@ namespace GALDETRO.Host
                 return this;
             }
 
-            // Obstacles: green power (shield, bullets, pet) explodes them and fills skill and score.
+            // Obstacles: green power (shield, bullets, pet) explodes them and fills skill and score; the
+            // fire stone's bullets aim at them.
             private Seg Obstacle(string name, float x, float y, float w, float h, PlayerCollisionEvent hit)
             {
                 var e = Element(name, x, y);
                 var item = Item(e, w, h, hit, 0, true);
+                Build.Add<FireTarget>(e);
                 var explode = Build.Add<ExplosiveDestroyerInvoker>(e, "objectToDestroy", e, "explosionPosition", e.transform,
                     "explosionKind", ExplosionKind.Common);
                 On(item, "CollideWithGreenPowerEvent", explode.ExplodeUsingInteractiveItem);

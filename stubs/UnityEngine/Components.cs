@@ -125,9 +125,13 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        /// <summary>A blank placeholder system plays for this long (scaled time), then stops.</summary>
+        public const float Duration = 1f;
+        bool playing;
+        double startTime;
+        public bool isPlaying => playing && Engine.time - startTime < Duration;
+        public void Play() { playing = true; startTime = Engine.time; }
+        public void Stop() => playing = false;
     }
 
     public class Animator : Behaviour

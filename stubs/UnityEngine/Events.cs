@@ -20,7 +20,8 @@ namespace UnityEngine.Events
 
         protected Delegate[] Snapshot()
         {
-            var all = new List<Delegate>(persistent);
+            // A persistent listener whose target object was destroyed is skipped, as the engine does.
+            var all = persistent.FindAll(d => !(d.Target is Object o) || o != null);
             all.AddRange(runtime);
             return all.ToArray();
         }
