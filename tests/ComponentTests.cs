@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GALDETRO.Animation;
 using GALDETRO.GamePlay;
 using GALDETRO.GamePlay.ArealActivation;
 using GALDETRO.GamePlay.GameLogicHelper;
@@ -6,6 +7,7 @@ using GALDETRO.GamePlay.Movement;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.Host;
 using GALDETRO.Pooling;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
@@ -140,6 +142,27 @@ namespace GALDETRO.Tests
             Assert.True(peaks.Count >= 2);
             for (int i = 1; i < peaks.Count; i++)
                 Assert.True(peaks[i] < peaks[i - 1], string.Join(", ", peaks));
+        }
+
+        [Fact]
+        public void AnimationFinishesAfterItsTimeWhileALoopNeverFinishes()
+        {
+            var model = Build.Obj("Model");
+            Build.Add<SkeletonAnimation>(model);
+            AnimationController animation = Build.Add<SpineAnimationController>(model);
+            Build.ActivateAll();
+            int finished = 0;
+
+            animation.SetAnimation("Flip", false, 2f, () => finished++);
+            Assert.Equal(0, finished);
+            Frames(0.4f);
+            Assert.Equal(0, finished);
+            Frames(0.2f);
+            Assert.Equal(1, finished);
+
+            animation.SetAnimation("Run", true, 1f, () => finished++);
+            Frames(3f);
+            Assert.Equal(1, finished);
         }
     }
 }
