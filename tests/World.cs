@@ -44,7 +44,8 @@ namespace GALDETRO.Tests
                         continue;
                     if (field.FieldType == typeof(bool))
                         field.SetValue(null, false);
-                    else if (field.FieldType == type || field.FieldType.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType))
+                    else if (field.FieldType == type || field.FieldType.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType)
+                        || field.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType.GetElementType()))
                         field.SetValue(null, null);
                 }
             }

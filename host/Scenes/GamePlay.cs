@@ -361,9 +361,11 @@ namespace GALDETRO.Host
                     "destroyOthers", true);
             }
 
-            /// <summary>Tutorial, five story/endless, white and sky backgrounds, each two parallax layers of blocks ordered left to right.</summary>
+            /// <summary>Tutorial, five story/endless, white and sky backgrounds, each two parallax layers of blocks
+            /// ordered left to right; they hang on the camera, and the follower scrolls their blocks back.</summary>
             private void BackgroundObjects()
             {
+                backgrounds.transform.parent = cameraObject.transform;
                 BackgroundController Background(string name)
                 {
                     var go = Build.Obj(name, backgrounds.transform);
