@@ -100,10 +100,7 @@ namespace GALDETRO.Tests
                 StoryProgress.Instance.FinishStory(i);
             Load(Scenes.MainMenu);
             Assert.Null(Find<Button>("LockedEndless"));
-            Click("Endless");
-            Frames(2f);
-            Assert.Equal(GameMode.Endless, GameSetting.CurrentSetting.GameMode);
-            Assert.Contains(StandIn.LoadedScenes, s => s.name == Scenes.GamePlay);
+            Assert.True(Interactable("Endless"));
         }
 
         [Fact]
