@@ -15,11 +15,7 @@ namespace GALDETRO.Tests
     /// <summary>J2 tutorial, J4 story run, J5 endless road, J10 HUD, J11 game over and saving, J12 pause and restart, J19 road and world.</summary>
     public class GameFlowTests : World
     {
-        private static PlayerStateMachine Player => Find<PlayerStateMachine>();
-
         private static float PlayerX => Player.transform.position.x;
-
-        private static string TextOf(string name) => Find<Text>(name)?.text;
 
         /// <summary>The leading number of a text ("222 m" → 222).</summary>
         private static int NumberOf(string name) => int.Parse(new string(TextOf(name).TakeWhile(char.IsDigit).ToArray()));
@@ -29,13 +25,6 @@ namespace GALDETRO.Tests
 
         private static RoadSegment[] RoadSegments() => StandIn.Objects.Where(o => o.activeInHierarchy)
             .Select(o => o.GetComponent<RoadSegment>()).Where(s => s != null).ToArray();
-
-        private static void Until(Func<bool> done, float seconds)
-        {
-            for (float t = 0; t < seconds && !done(); t += Step)
-                StandIn.Frame(Step);
-            Assert.True(done());
-        }
 
         /// <summary>Runs on, tapping UP 1.5–3 units before each low obstacle (rock or fire) on the road ahead.</summary>
         private static void RunJumping(float seconds)
@@ -81,7 +70,7 @@ namespace GALDETRO.Tests
             Load(Scenes.MainMenu);
             Click("Map0");
             Click("Play");
-            Until(() => Find<GameController>() != null, 10f);
+            Assert.True(RunUntil(() => Find<GameController>() != null, 10f));
 
             RunJumping(20f);
 
@@ -102,7 +91,7 @@ namespace GALDETRO.Tests
                 StoryProgress.Instance.FinishStory(i);
             Load(Scenes.MainMenu);
             Click("Endless");
-            Until(() => Find<GameController>() != null, 10f);
+            Assert.True(RunUntil(() => Find<GameController>() != null, 10f));
 
             RunJumping(2f);
             var early = RoadSegments();
@@ -179,7 +168,7 @@ namespace GALDETRO.Tests
 
             var ended = GameController.Current;
             Click("Restart");
-            Until(() => Find<GameController>() != null && Find<GameController>() != ended, 10f);
+            Assert.True(RunUntil(() => Find<GameController>() != null && Find<GameController>() != ended, 10f));
             Assert.Equal(GameState.Playing, GameController.Current.GameState);
             Assert.True(PlayerX < 1f);
 

@@ -16,8 +16,6 @@ namespace GALDETRO.Tests
     {
         private static string ActiveScene => SceneManager.GetActiveScene().name;
 
-        private static string TextOf(string name) => Find<Text>(name)?.text;
-
         private static bool Interactable(string name) => Find<Button>(name).interactable;
 
         private static void OpenMenu()

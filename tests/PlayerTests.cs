@@ -21,7 +21,6 @@ namespace GALDETRO.Tests
     {
         // Story 0's road: coins at x 12-15.6, a rock at 19 under the coin arc of a jump, rocks at 34 and 49.7.
 
-        private static PlayerStateMachine Player => Find<PlayerStateMachine>();
         private static PlayerInformation Info => Find<PlayerInformation>();
         private static PlayerState State => Player.CurrentState;
         private static float Y => Player.transform.position.y;
@@ -30,14 +29,6 @@ namespace GALDETRO.Tests
         /// <summary>The names of the pet's active states.</summary>
         private static string[] PetStates => StandIn.Objects
             .Where(o => o.activeInHierarchy && o.transform.parent?.name == "PetStates").Select(o => o.name).ToArray();
-
-        /// <summary>Runs frames until the condition holds, at most the given seconds; tells whether it holds.</summary>
-        private static bool RunUntil(Func<bool> condition, float seconds = 5f)
-        {
-            for (float t = 0; t < seconds && !condition(); t += Step)
-                StandIn.Frame(Step);
-            return condition();
-        }
 
         /// <summary>Seconds the condition keeps holding.</summary>
         private static float RunWhile(Func<bool> condition)

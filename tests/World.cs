@@ -4,8 +4,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using GALDETRO.GamePlay.Player.StateMachine;
 using GALDETRO.Host;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -65,6 +67,18 @@ namespace GALDETRO.Tests
 
         protected static void Click(string name) => Program.Click(name);
 
+        protected static string TextOf(string name) => Find<Text>(name)?.text;
+
+        protected static PlayerStateMachine Player => Find<PlayerStateMachine>();
+
+        /// <summary>Runs frames until the condition holds, at most the given seconds; tells whether it holds.</summary>
+        protected static bool RunUntil(Func<bool> condition, float seconds = 5f)
+        {
+            for (float t = 0; t < seconds && !condition(); t += Step)
+                StandIn.Frame(Step);
+            return condition();
+        }
+
         /// <summary>Launches a game from the main menu's launcher, as its buttons do, and runs until "Scenes/GamePlay" plays.</summary>
         protected static void Launch(GamePlay.GameMode mode, int storyId = 0)
         {
@@ -80,9 +94,7 @@ namespace GALDETRO.Tests
                 launcher.PlayerPrototype = PlayerProgress.CharacterProgress.Instance.CurrentPlayerPrototype;
                 launcher.StartLaunchingGamePlaySceneByBuildingNewSetting();
             }
-            for (int frame = 0; frame < 300 && Find<GamePlay.GameController>() == null; frame++)
-                StandIn.Frame(Step);
-            Assert.NotNull(Find<GamePlay.GameController>());
+            Assert.True(RunUntil(() => Find<GamePlay.GameController>() != null, 10f));
         }
 
         /// <summary>What the game and the stand-ins print while the action runs.</summary>
