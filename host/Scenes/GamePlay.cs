@@ -524,8 +524,8 @@ namespace GALDETRO.Host
                 var ready = Build.Text("AbilityReady", go.transform, "Ability ready").gameObject;
                 ready.SetActive(false);
                 var notifier = Build.Add<AbilityNotifier>(Build.Obj("AbilityNotifier", go.transform), "skillFilling", skill);
-                Listen(notifier, "fullEvent", () => ability.interactable = true, () => ready.SetActive(true));
-                Listen(notifier, "emptyEvent", () => ability.interactable = false, () => ready.SetActive(false));
+                Build.Listen(notifier, "fullEvent", () => ability.interactable = true, () => ready.SetActive(true));
+                Build.Listen(notifier, "emptyEvent", () => ability.interactable = false, () => ready.SetActive(false));
 
                 pauseButton = UiButton("Pause", go.transform, analytics, gameController.PauseGame);
             }
@@ -551,13 +551,13 @@ namespace GALDETRO.Host
                 countDownText.gameObject.SetActive(false);
                 var countDown = Build.Add<CountDownDisplay>(Build.Obj("CountDownDisplay", canvas.transform),
                     "startFrom", 3, "timeInterval", 1f, "displayText", countDownText);
-                Listen(countDown, "finishCountingEvent", gameController.ResumeGame);
+                Build.Listen(countDown, "finishCountingEvent", gameController.ResumeGame);
                 UiButton("Resume", pausePanel.transform, analytics, () => pausePanel.SetActive(false),
                     () => countDownText.gameObject.SetActive(true), countDown.StartCounting);
                 UiButton("Restart", pausePanel.transform, analytics, gameController.RestartGame);
                 UiButton("Menu", pausePanel.transform, analytics, gameController.GoToMainMenu);
-                Listen(gameController, "pauseGameEvent", () => pausePanel.SetActive(true));
-                Listen(gameController, "resumeGameEvent", () => pausePanel.SetActive(false), () => countDownText.gameObject.SetActive(false));
+                Build.Listen(gameController, "pauseGameEvent", () => pausePanel.SetActive(true));
+                Build.Listen(gameController, "resumeGameEvent", () => pausePanel.SetActive(false), () => countDownText.gameObject.SetActive(false));
             }
 
             /// <summary>Inactive until EndGameEvent; its ContentSetters fill it when it is enabled.</summary>
@@ -612,33 +612,26 @@ namespace GALDETRO.Host
                     "petStateMachine", petMachine, "powerupControllersManager", powerupManager, "skillFillingProgress", skill,
                     "scoreProgress", score);
 
-                Listen(gameInput, "tapUpEvent", stateMachine.OnTappedUpButton);
-                Listen(gameInput, "tapDownEvent", stateMachine.OnTappedDownButton);
-                Listen(gameInput, "tapPowerUp", stateMachine.OnTappedPowerupButton);
+                Build.Listen(gameInput, "tapUpEvent", stateMachine.OnTappedUpButton);
+                Build.Listen(gameInput, "tapDownEvent", stateMachine.OnTappedDownButton);
+                Build.Listen(gameInput, "tapPowerUp", stateMachine.OnTappedPowerupButton);
 
-                On(collisionHandler, "HitDeadlyObstacleEvent", p => stateMachine.OnHitDeadlyObstacle());
-                On(collisionHandler, "HitSemiDeadlyObstacleEvent", p => burner.OnPlayerHitSemiDeadlyObstacle());
-                On(collisionHandler, "HitCoinEvent", coins.OnHitCoin, score.OnHitCoin, skill.OnHitCoin, p => hud.Refresh());
-                On(distanceTracker, "distanceUpdateEvent", distance.OnUpdateDistance, score.OnUpdateDistance, p => hud.Refresh());
-                On(distanceTracker, "mileStoneEvent", mileStone.OnMileStone);
+                Build.Listen(collisionHandler, "HitDeadlyObstacleEvent", p => stateMachine.OnHitDeadlyObstacle());
+                Build.Listen(collisionHandler, "HitSemiDeadlyObstacleEvent", p => burner.OnPlayerHitSemiDeadlyObstacle());
+                Build.Listen(collisionHandler, "HitCoinEvent", coins.OnHitCoin, score.OnHitCoin, skill.OnHitCoin, p => hud.Refresh());
+                Build.Listen(distanceTracker, "distanceUpdateEvent", distance.OnUpdateDistance, score.OnUpdateDistance, p => hud.Refresh());
+                Build.Listen(distanceTracker, "mileStoneEvent", mileStone.OnMileStone);
 
-                Listen(playerInformation, "playerDeadEvent", petMachine.OnPlayerDead);
-                Listen(playerInformation, "oneTimeImmotalityActiveEvent", () => sandShield.SetActive(true));
-                Listen(playerInformation, "oneTimeImmotalityDeactiveEvent", () => sandShield.SetActive(false));
-                Listen(summon, "finishSummonEvent", stateMachine.OnFinishSummonPet);
-                Listen(mount, "playerMountedEvent", summon.OnPlayerMounted);
-                Listen(moveBack, "backToGameEvent", mount.OnFinishBonusScene);
+                Build.Listen(playerInformation, "playerDeadEvent", petMachine.OnPlayerDead);
+                Build.Listen(playerInformation, "oneTimeImmotalityActiveEvent", () => sandShield.SetActive(true));
+                Build.Listen(playerInformation, "oneTimeImmotalityDeactiveEvent", () => sandShield.SetActive(false));
+                Build.Listen(summon, "finishSummonEvent", stateMachine.OnFinishSummonPet);
+                Build.Listen(mount, "playerMountedEvent", summon.OnPlayerMounted);
+                Build.Listen(moveBack, "backToGameEvent", mount.OnFinishBonusScene);
 
                 // The endless reposity is destroyed in the other modes: the engine skips a destroyed target.
-                Listen(gameController, "EndGameEvent", () => gameOverPanel.SetActive(true), gameOverSound.PlaySound,
+                Build.Listen(gameController, "EndGameEvent", () => gameOverPanel.SetActive(true), gameOverSound.PlaySound,
                     endlessReposity.OnEndGame, submitHighScore.OnSubmitHighScore);
-            }
-
-            private static void On(object component, string unityEvent, params UnityAction<GaldetroEventParameter>[] calls)
-            {
-                var e = (UnityEvent<GaldetroEventParameter>)Build.Get(component, unityEvent);
-                foreach (var call in calls)
-                    e.AddPersistentListener(call);
             }
         }
 

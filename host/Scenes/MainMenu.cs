@@ -23,7 +23,7 @@ namespace GALDETRO.Host
             // The initial map is selected on enable, before the map buttons set their content.
             var selectionObject = Build.Obj("MapSelection");
             var selection = Build.Add<MapSelectionController>(selectionObject);
-            Listen(Build.Add<ActivationInvoker>(selectionObject), "EnableEvent", selection.SetInitialSelectedMap);
+            Build.Listen(Build.Add<ActivationInvoker>(selectionObject), "EnableEvent", selection.SetInitialSelectedMap);
 
             var canvas = Build.Obj("Canvas").transform;
             var refresher = Build.Add<ContentRefresher>(canvas.gameObject);
@@ -43,7 +43,7 @@ namespace GALDETRO.Host
 
             var leaderboard = Build.Obj("LeaderboardButton", canvas);
             var handler = Build.Add<LeaderboardButtonHandler>(leaderboard);
-            Listen(handler, "failureEvent", () => popup.ShowMessageRed("The leaderboard is not available"));
+            Build.Listen(handler, "failureEvent", () => popup.ShowMessageRed("The leaderboard is not available"));
             Build.Add<LeaderboardButtonContentSetter>(leaderboard, "leaderboardButton", UiButton("Leaderboard", leaderboard.transform, analytics, handler.OnClick));
 
             var showIntro = Build.Add<ShowIntroButtonController>(Build.Obj("ShowIntroButton", canvas), "sceneLoader", sceneLoader);
@@ -85,7 +85,7 @@ namespace GALDETRO.Host
         {
             var go = Build.Obj("EndlessButtons", canvas);
             var endless = Build.Add<EndlessButtonController>(Build.Obj("EndlessButton", go.transform), "gamePlayLauncher", launcher);
-            Listen(endless, "LaunchGamePlayEvent", launcher.SceneLoader.ShowLoadingScreen, launcher.SceneLoader.ActivateLaunchingProcess);
+            Build.Listen(endless, "LaunchGamePlayEvent", launcher.SceneLoader.ShowLoadingScreen, launcher.SceneLoader.ActivateLaunchingProcess);
             var locked = Build.Add<LockedEndlessButtonController>(Build.Obj("LockedEndlessButton", go.transform),
                 "displayText", "Finish all 5 stories to unlock the endless mode", "color", Color.red);
             Build.Add<EndlessModeButtonsSetter>(go, "endlessButton", UiButton("Endless", endless.transform, analytics, endless.OnClick),
@@ -115,15 +115,15 @@ namespace GALDETRO.Host
             for (int id = 0; id < 3; id++)
             {
                 var buy = Build.Add<CoinsPackagePurchasing>(Build.Obj("CoinsPackage" + id, canvas), "coinsPackageId", id);
-                Listen(buy, "purchaseSuccessEvent", () => popup.ShowMessageGreen("Coins added"), refresher.Refresh);
-                Listen(buy, "purchaseFailEvent", () => popup.ShowMessageRed("Purchase failed"));
+                Build.Listen(buy, "purchaseSuccessEvent", () => popup.ShowMessageGreen("Coins added"), refresher.Refresh);
+                Build.Listen(buy, "purchaseFailEvent", () => popup.ShowMessageRed("Purchase failed"));
                 UiButton("BuyCoins" + id, buy.transform, analytics, buy.StartPurchasing);
             }
             var removeAds = UiButton("RemoveAds", canvas, analytics);
             var purchasing = Build.Add<RemoveAdsPurchasing>(removeAds.gameObject);
             removeAds.onClick.AddPersistentListener(purchasing.StartPurchasing);
-            Listen(purchasing, "purchaseSuccessEvent", () => popup.ShowMessageGreen("Ads removed"), refresher.Refresh);
-            Listen(purchasing, "purchaseFailEvent", () => popup.ShowMessageRed("Purchase failed"));
+            Build.Listen(purchasing, "purchaseSuccessEvent", () => popup.ShowMessageGreen("Ads removed"), refresher.Refresh);
+            Build.Listen(purchasing, "purchaseFailEvent", () => popup.ShowMessageRed("Purchase failed"));
             Build.Add<RemoveAdButtonContentSetter>(removeAds.gameObject);
         }
     }

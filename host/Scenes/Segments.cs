@@ -168,13 +168,6 @@ namespace GALDETRO.Host
             Build.Add<RoadSegmentsSceneHandler>(root, "level", level, "roadSegments", segments);
         }
 
-        private static void On(object component, string unityEvent, params UnityAction[] calls)
-        {
-            var e = (UnityEvent)Build.Get(component, unityEvent);
-            foreach (var call in calls)
-                e.AddPersistentListener(call);
-        }
-
         /// <summary>One road segment being filled: its elements are its direct children.</summary>
         private sealed class Seg
         {
@@ -232,7 +225,7 @@ namespace GALDETRO.Host
                 var e = Element(name, x, 0, keepRight);
                 var trigger = Build.Add<HorizontalRangeTrigger>(e, "targetTransform", Bound(e, TransformBindingTarget.PlayerTransform),
                     "triggerDistance", reach);
-                On(trigger, "objectInRangeEvent", call(e));
+                Build.Listen(trigger, "objectInRangeEvent", call(e));
                 return e;
             }
 
@@ -242,10 +235,10 @@ namespace GALDETRO.Host
                 var e = Element("Coin", x, y);
                 var item = Item(e, 0.6f, 0.6f, PlayerCollisionEvent.HitCoin, value);
                 var hide = Build.Add<DestroyerSimple>(e);
-                On(item, "CollideWithPlayerEvent", hide.StartDestroying);
+                Build.Listen(item, "CollideWithPlayerEvent", hide.StartDestroying);
                 var pull = Build.Add<MoveTo>(e, "subjectTransform", e.transform,
                     "endTransform", Bound(e, TransformBindingTarget.PlayerWeakPoint), "duration", 0.25f);
-                On(Build.Add<PlayerMagneticInformer>(e, "maxEffectiveDistanceX", 5f), "inMagneticRangeEvent", pull.StartMoving);
+                Build.Listen(Build.Add<PlayerMagneticInformer>(e, "maxEffectiveDistanceX", 5f), "inMagneticRangeEvent", pull.StartMoving);
                 return this;
             }
 
@@ -278,7 +271,7 @@ namespace GALDETRO.Host
                 Build.Add<FireTarget>(e);
                 var explode = Build.Add<ExplosiveDestroyerInvoker>(e, "objectToDestroy", e, "explosionPosition", e.transform,
                     "explosionKind", ExplosionKind.Common);
-                On(item, "CollideWithGreenPowerEvent", explode.ExplodeUsingInteractiveItem);
+                Build.Listen(item, "CollideWithGreenPowerEvent", explode.ExplodeUsingInteractiveItem);
                 return this;
             }
 
@@ -303,7 +296,7 @@ namespace GALDETRO.Host
                 var e = Element(kind + "Stone", x, y);
                 var item = Item(e, 0.8f, 0.8f, PlayerCollisionEvent.HitPowerUp);
                 var activator = Build.Add<PowerupActivator>(e, "powerupKind", kind, "delayTime", 0.5f);
-                On(item, "CollideWithPlayerEvent", activator.Activate, Build.Add<DestroyerSimple>(e).StartDestroying);
+                Build.Listen(item, "CollideWithPlayerEvent", activator.Activate, Build.Add<DestroyerSimple>(e).StartDestroying);
                 return this;
             }
 
@@ -313,7 +306,7 @@ namespace GALDETRO.Host
                 pet = true;
                 var e = Element("PetSummoner", x, 0.8f);
                 var item = Item(e, 0.8f, 1.6f, PlayerCollisionEvent.None);
-                On(item, "CollideWithPlayerEvent", Build.Add<PetSummoner>(e).SummonPet, Build.Add<DestroyerSimple>(e).StartDestroying);
+                Build.Listen(item, "CollideWithPlayerEvent", Build.Add<PetSummoner>(e).SummonPet, Build.Add<DestroyerSimple>(e).StartDestroying);
                 return this;
             }
 
@@ -322,7 +315,7 @@ namespace GALDETRO.Host
             {
                 var e = Element("BackToGame", x, 0);
                 var item = Item(e, 0.8f, 10f, PlayerCollisionEvent.None);
-                On(item, "CollideWithPlayerEvent", Build.Add<DestroyerSimple>(e).StartDestroying, Build.Add<PetSummoner>(e).MoveBackToGame);
+                Build.Listen(item, "CollideWithPlayerEvent", Build.Add<DestroyerSimple>(e).StartDestroying, Build.Add<PetSummoner>(e).MoveBackToGame);
                 return this;
             }
 

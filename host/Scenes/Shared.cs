@@ -86,12 +86,5 @@ namespace GALDETRO.Host
             Build.Add<ButtonEffectSoundTriggerer>(button.gameObject, "effectSound", Build.Clip("ButtonClick"), "button", button);
             return button;
         }
-
-        private static void Listen(object component, string unityEvent, params UnityAction[] calls)
-        {
-            var e = (UnityEvent)Build.Get(component, unityEvent);
-            foreach (var call in calls)
-                e.AddPersistentListener(call);
-        }
     }
 }
