@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using GALDETRO.GamePlay;
 using GALDETRO.GamePlay.Player.StateMachine;
+using GALDETRO.GamePlay.Powerup;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.Host;
 using GALDETRO.PlayerProgress;
@@ -55,13 +56,18 @@ namespace GALDETRO.Tests
                 float x = PlayerX;
                 Frames(0.5f);
                 Assert.Equal(x, PlayerX);
-                Click(ask.Contains("UP") ? "TapUp" : ask.Contains("DOWN") ? "TapDown" : "Ability");
+                string button = ask.Contains("UP") ? "TapUp" : ask.Contains("DOWN") ? "TapDown" : "Ability";
+                Assert.True(Find<Button>(button).interactable);
+                Click(button);
                 Assert.Equal(1f, Time.timeScale);
                 asks++;
             }
             Assert.Equal(6, asks);
+            Assert.True(Find<PowerupController>("AbilityWater").Active);
             Assert.Equal(1, PlayerPrefs.GetInt("TutotorialProgress_Passed"));
             Assert.Equal("TutorialResult", Find<Image>("Result").sprite.name);
+            Assert.Equal(new[] { "Restart", "Menu" }, StandIn.Objects // the game-over panel covers the play controls
+                .Where(o => o.activeInHierarchy && o.GetComponent<Button>() != null).Select(o => o.name));
         }
 
         [Fact]

@@ -130,6 +130,7 @@ namespace GALDETRO.Tests
             Frames(2.1f);
             Assert.Equal(PlayerState.Stop, State);
             Assert.True(Shown("GameOverPanel"));
+            Assert.False(Shown("Controls"));
             Assert.Equal(GameState.Over, GameController.Current.GameState);
         }
 
@@ -196,7 +197,7 @@ namespace GALDETRO.Tests
             var water = Find<PowerupController>(PowerupKind.AbilityWater.ToString());
 
             Assert.True(RunUntil(() => Player.transform.position.x > 16f));
-            Assert.Equal(0.04f, skill.Filling, 0.001f);
+            Assert.Equal(0.12f, skill.Filling, 0.001f);
             Assert.False(ability.interactable);
             for (int i = 0; i < 100; i++)
                 skill.OnHitCoin(new GaldetroEventParameter());

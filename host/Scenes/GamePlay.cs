@@ -115,6 +115,7 @@ namespace GALDETRO.Host
             private readonly GameObject music = Build.Obj("Music");
             private readonly GameObject canvas = Build.Obj("Canvas");
             private readonly GameObject tutorial = Build.Obj("Tutorial");
+            private GameObject controls;
 
             private ScoreProgress score;
             private CoinProgress coins;
@@ -194,7 +195,7 @@ namespace GALDETRO.Host
                 score = Build.Add<ScoreProgress>(progress, "scorePerDistance", 1f, "scorePerCoinHit", 1f, "scorePerOstacleDestroyed", 1f);
                 coins = Build.Add<CoinProgress>(progress);
                 distance = Build.Add<DistanceProgress>(progress);
-                skill = Build.Add<SkillFillingProgress>(progress, "fillingPerCoin", 0.01f, "fillingPerDestroyedObstacle", 0.01f);
+                skill = Build.Add<SkillFillingProgress>(progress, "fillingPerCoin", 0.03f, "fillingPerDestroyedObstacle", 0.01f);
             }
 
             /// <summary>GameController with its loader and saver, GameInput, focus pause, high-score submit, game-over sound.</summary>
@@ -504,7 +505,7 @@ namespace GALDETRO.Host
             /// <summary>TapUp, TapDown and Powerup tap GameInput; Ability fires the character's ability; Pause.</summary>
             private void Controls()
             {
-                var go = Build.Obj("Controls", canvas.transform);
+                var go = controls = Build.Obj("Controls", canvas.transform);
                 upItem = TapButton("TapUp", go.transform, gameInput.TriggerTapUpEvent);
                 downItem = TapButton("TapDown", go.transform, gameInput.TriggerTapDownEvent);
                 Build.Button("Powerup", go.transform, gameInput.TriggerTapPowerupEvent);
@@ -560,7 +561,8 @@ namespace GALDETRO.Host
                 Build.Listen(gameController, "resumeGameEvent", () => pausePanel.SetActive(false), () => countDownText.gameObject.SetActive(false));
             }
 
-            /// <summary>Inactive until EndGameEvent; its ContentSetters fill it when it is enabled.</summary>
+            /// <summary>Inactive until EndGameEvent, then it covers the play controls; its ContentSetters fill it
+            /// when it is enabled.</summary>
             private void GameOverPanelObject()
             {
                 gameOverPanel = Inactive("GameOverPanel", canvas.transform);
@@ -630,8 +632,8 @@ namespace GALDETRO.Host
                 Build.Listen(moveBack, "backToGameEvent", mount.OnFinishBonusScene);
 
                 // The endless reposity is destroyed in the other modes: the engine skips a destroyed target.
-                Build.Listen(gameController, "EndGameEvent", () => gameOverPanel.SetActive(true), gameOverSound.PlaySound,
-                    endlessReposity.OnEndGame, submitHighScore.OnSubmitHighScore);
+                Build.Listen(gameController, "EndGameEvent", () => gameOverPanel.SetActive(true), () => controls.SetActive(false),
+                    gameOverSound.PlaySound, endlessReposity.OnEndGame, submitHighScore.OnSubmitHighScore);
             }
         }
 
