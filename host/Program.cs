@@ -108,7 +108,7 @@ namespace GALDETRO.Host
                 Console.WriteLine("  toggle " + toggle.name + ": " + (toggle.isOn ? "on" : "off"));
         }
 
-        private static System.Collections.Generic.IEnumerable<T> Active<T>() where T : Behaviour =>
+        public static System.Collections.Generic.IEnumerable<T> Active<T>() where T : Behaviour =>
             StandIn.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<T>()).Where(c => c.enabled);
     }
 }

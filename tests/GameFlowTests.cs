@@ -66,8 +66,7 @@ namespace GALDETRO.Tests
             Assert.True(Find<PowerupController>("AbilityWater").Active);
             Assert.Equal(1, PlayerPrefs.GetInt("TutotorialProgress_Passed"));
             Assert.Equal("TutorialResult", Find<Image>("Result").sprite.name);
-            Assert.Equal(new[] { "Restart", "Menu" }, StandIn.Objects // the game-over panel covers the play controls
-                .Where(o => o.activeInHierarchy && o.GetComponent<Button>() != null).Select(o => o.name));
+            Assert.Equal(new[] { "Restart", "Menu" }, Program.Active<Button>().Select(b => b.name)); // the panel covers the play controls
         }
 
         [Fact]
