@@ -114,6 +114,42 @@ namespace GALDETRO.Tests
         }
 
         [Fact]
+        public void LateInvokerFiresItsAwakeEventOnceAndARandomTriggerEnabledAgainFiresFromOneLoop()
+        {
+            var invoker = Build.Add<LateInvoker>(Build.Obj("Invoker"));
+            var trigger = Build.Add<TimeRandomTrigger>(Build.Obj("Trigger"), "minInterval", 1f, "maxInterval", 1f);
+            int awakes = 0, triggers = 0;
+            ((UnityEvent)Build.Get(invoker, "awakeEvent")).AddListener(() => awakes++);
+            ((UnityEvent)Build.Get(trigger, "triggeredEvent")).AddListener(() => triggers++);
+            Build.ActivateAll();
+
+            Frames(0.5f);
+            trigger.enabled = false;
+            trigger.enabled = true;
+            Frames(1.3f);
+
+            Assert.Equal(1, awakes);
+            Assert.Equal(1, triggers);
+        }
+
+        [Fact]
+        public void FlashingStartedAgainGivesTheRendererBackShownWhenItStops()
+        {
+            var renderer = Build.Add<SpriteRenderer>(Build.Obj("Blink"));
+            var flashing = Build.Add<Flashing>(renderer.gameObject);
+            Build.ActivateAll();
+
+            flashing.StartFlashing();
+            Assert.False(renderer.enabled);
+            flashing.StartFlashing();
+            Frames(0.5f);
+            flashing.StopFlashing();
+            Frames(0.7f);
+
+            Assert.True(renderer.enabled);
+        }
+
+        [Fact]
         public void BouncingObjectLosesHeightAtEachBounce()
         {
             var ground = Build.Obj("Ground");

@@ -152,8 +152,11 @@ namespace GALDETRO.Tests
             Assert.False(Shown("SandShield"));
             Assert.True(Info.Immortal);
 
+            Info.AddOneTimeImmortality(); // kept: the immortal player needs no charge for these hits
             Hit(PlayerCollisionEvent.HitDeadlyObstacle);
             Hit(PlayerCollisionEvent.HitSemiDeadlyObstacle);
+            Assert.Equal(1, Info.OneTimeImmortalityCount);
+            Info.DecreaseOneTimeImmortality();
             Frames(2f);
             Assert.Equal(PlayerState.Run, State);
             Assert.Equal(7f, roadLine.SafeDistance);
@@ -167,6 +170,8 @@ namespace GALDETRO.Tests
             Assert.True(RunUntil(() => State == PlayerState.Stop, 1.5f));
             Assert.True(Y <= -5f);
             Assert.True(Shown("GameOverPanel"));
+            Frames(1.5f);
+            Assert.Equal(-1.5f, roadLine.SafeDistance); // the first burn's stay ends no later burn
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using GALDETRO.CloneAsync;
+using GALDETRO.GamePlay.CloneRoadSegment;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.GamePlay.RoadLine.SegmentsReposity;
 using GALDETRO.Host;
@@ -36,6 +38,25 @@ namespace GALDETRO.Tests
                 firstTwo.Add(names[0]);
             }
             Assert.Equal(2, firstTwo.Count);
+        }
+
+        [Fact]
+        public void ACloneRequestCancelledWhileItsJobRunsIsDroppedAndTheNextGetsOnlyItsOwnSegments()
+        {
+            var loader = Build.Add<CloneRoadSegmentLoader>(Build.Obj("Loader"));
+            Build.Add<CloneAsyncGlobal>(Build.Obj("CloneAsync"));
+            Build.ActivateAll();
+            loader.AddToDictionary("A", new[] { Build.Add<RoadSegment>(Build.Prefab("A"), "segmentLength", 1f) });
+            loader.AddToDictionary("B", new[] { Build.Add<RoadSegment>(Build.Prefab("B"), "segmentLength", 2f) });
+            var finished = new List<string>();
+            loader.AddClonningRoadSegmentsSceneRequest("A", result => finished.Add("A " + string.Join(" ", result.Select(s => s.SegmentLength))));
+            StandIn.Frame(Step);
+
+            loader.CancelAllCurrentRequests();
+            loader.AddClonningRoadSegmentsSceneRequest("B", result => finished.Add("B " + string.Join(" ", result.Select(s => s.SegmentLength))));
+            Frames(0.5f);
+
+            Assert.Equal(new[] { "B 2" }, finished);
         }
 
         [Fact]

@@ -204,7 +204,7 @@ namespace GALDETRO.Host
                 var save = Build.Add<SaveGameProgress>(game, "scoreProgress", score, "coinProgress", coins);
                 gameController = Build.Add<GameController>(game, "sceneLoader", SceneLoader(game), "saveGameProgress", save);
                 gameInput = Build.Add<GameInput>(game);
-                Build.Add<PauseGameWhenLostFocus>(game);
+                Build.Add<PauseGameWhenLostFocus>(game, "pauseGameWhenLostFocus", true);
                 submitHighScore = Build.Add<SubmitHighScore>(game);
                 gameOverSound = Build.Add<GameOverSoundController>(game, "winBackgroundMusic", Build.Clip("WinMusic"),
                     "winEffectSound", Build.Clip("WinEffect"), "loseBackgroundMusic", Build.Clip("LoseMusic"),

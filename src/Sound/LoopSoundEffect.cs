@@ -38,6 +38,12 @@ namespace GALDETRO.Sound
             loopingFlag = false;
         }
 
+        // Deactivation ends the Loop coroutine, so looping can start again
+        private void OnDisable()
+        {
+            loopingFlag = false;
+        }
+
         private IEnumerator Loop()
         {
             float loopingTimeInterval = soundEffect.length;

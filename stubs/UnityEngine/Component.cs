@@ -69,6 +69,13 @@ namespace UnityEngine
             return co;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.owner == this) routine.Finish();
+        }
+
+        public void StopAllCoroutines() => StopRoutines();
+
         internal void StopRoutines()
         {
             foreach (Coroutine co in routines.ToArray()) co.Finish();

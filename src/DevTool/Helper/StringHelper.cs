@@ -26,7 +26,7 @@ namespace GALDETRO.DevTool.Helper
 
             string[] dotSegments = slashSegments[slashSegments.Length - 1].Split('.'); 
 
-            return dotSegments[0];
+            return string.Join(".", dotSegments, 0, Mathf.Max(1, dotSegments.Length - 1));
         }
     }
 

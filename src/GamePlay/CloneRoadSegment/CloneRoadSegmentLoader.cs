@@ -148,7 +148,9 @@ namespace GALDETRO.GamePlay.CloneRoadSegment
         }
         private void StartClonningRoadSegment(RoadSegment roadSegment)
         {
-            CloneAsyncGlobal.Current.AddCloneJob(roadSegment, OnFinishingClonningRoadSegment);
+            // A job finishing after its request was cancelled is not counted
+            CloneRoadSegmentRequest request = currentCloneRequest;
+            CloneAsyncGlobal.Current.AddCloneJob(roadSegment, cloneJob => { if (request == currentCloneRequest) OnFinishingClonningRoadSegment(cloneJob); });
         }
         private void OnFinishingClonningRoadSegment(CloneJob cloneJob)
         {
@@ -166,17 +168,19 @@ namespace GALDETRO.GamePlay.CloneRoadSegment
         }
         private IEnumerator FinishCurrentRequest()
         {
+            CloneRoadSegmentRequest request = currentCloneRequest;
             yield return null;
 
-            if(currentCloneRequest.finishCallback != null)
+            if(request == currentCloneRequest && request.finishCallback != null)
             {
                 currentCloneRequest.finishCallback(currentClonnedRoadSegments.ToArray());
             }
 
             yield return null;
 
-            cloneRoadSegmentRequests.Remove(currentCloneRequest);
-            currentCloneRequest = null;
+            cloneRoadSegmentRequests.Remove(request);
+            if (request == currentCloneRequest)
+                currentCloneRequest = null;
         }
     }
 

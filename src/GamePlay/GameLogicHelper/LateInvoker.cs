@@ -14,7 +14,7 @@ namespace GALDETRO.GamePlay.GameLogicHelper
         {
             startEvent.Invoke();
         }
-        private void Update()
+        private void Awake()
         {
             awakeEvent.Invoke();
         }

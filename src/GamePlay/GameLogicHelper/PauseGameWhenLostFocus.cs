@@ -9,7 +9,7 @@ namespace GALDETRO.GamePlay.GameLogicHelper
 
         public void OnApplicationFocus(bool focus)
         {
-            if (GameController.Current.GameState != GameState.Playing)
+            if (!pauseGameWhenLostFocus || GameController.Current.GameState != GameState.Playing)
                 return;
             if (!focus)
             {

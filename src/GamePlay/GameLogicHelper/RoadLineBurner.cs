@@ -50,6 +50,9 @@ namespace GALDETRO.GamePlay.GameLogicHelper
         }
         public void OnPlayerHitSemiDeadlyObstacle()
         {
+            // A stay at the first level still waiting would end this burn early
+            StopAllCoroutines();
+
             if (CurrentState == State.Normal)
             {
                 targetDistance = burningLevel1;

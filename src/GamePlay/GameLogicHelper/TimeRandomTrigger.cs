@@ -18,6 +18,10 @@ namespace GALDETRO.GamePlay.GameLogicHelper
         {
             StartCoroutine(UpdateTrigger());
         }
+        public void OnDisable()
+        {
+            StopAllCoroutines();
+        }
 
         private IEnumerator UpdateTrigger()
         {

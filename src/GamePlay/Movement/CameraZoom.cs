@@ -65,10 +65,12 @@ namespace GALDETRO.GamePlay.Movement
             float timeCounter = 0;
             while (timeCounter < duration)
             {
-                UpdatePosition();
-                UpdateOrthographicSize();
+                // The last step is cut to the time left, so a zoom in and out cancel
+                float deltaTime = Mathf.Min(Time.deltaTime, duration - timeCounter);
+                UpdatePosition(deltaTime);
+                UpdateOrthographicSize(deltaTime);
 
-                timeCounter += Time.deltaTime;
+                timeCounter += deltaTime;
                 yield return null;
             }
 
@@ -79,14 +81,14 @@ namespace GALDETRO.GamePlay.Movement
 
 
 
-        void UpdatePosition()
+        void UpdatePosition(float deltaTime)
         {
-            targetCamera.transform.Translate(deltaPositionPerSecond * Time.deltaTime);
+            targetCamera.transform.Translate(deltaPositionPerSecond * deltaTime);
         }
 
-        void UpdateOrthographicSize()
+        void UpdateOrthographicSize(float deltaTime)
         {
-            targetCamera.orthographicSize += deltaOrthographicSizePerSecond * Time.deltaTime;
+            targetCamera.orthographicSize += deltaOrthographicSizePerSecond * deltaTime;
         }
 
         #endregion

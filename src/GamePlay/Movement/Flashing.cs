@@ -8,6 +8,7 @@ namespace GALDETRO.GamePlay.Movement
         bool savedRendererState;
         new Renderer renderer;
         bool flashingFlag = false;
+        Coroutine flashing;
 
         [SerializeField] float timeInterval = 0.3f;
 
@@ -27,11 +28,18 @@ namespace GALDETRO.GamePlay.Movement
         {
             CacheComponents();
 
+            // A loop still running stops and gives back the state it saved
+            if (flashing != null)
+            {
+                StopCoroutine(flashing);
+                renderer.enabled = savedRendererState;
+            }
+
             // Save for recovering later
             savedRendererState = renderer.enabled;
 
             flashingFlag = true;
-            StartCoroutine(Flash());
+            flashing = StartCoroutine(Flash());
         }
 
         public void StopFlashing()
@@ -52,6 +60,7 @@ namespace GALDETRO.GamePlay.Movement
             }
 
             renderer.enabled = savedRendererState;
+            flashing = null;
             yield return null;
         }
 

@@ -272,7 +272,7 @@ namespace GALDETRO.GamePlay.Player
                 ignore = true;
             }
 
-            if (OneTimeImmortalityCount > 0)
+            else if (OneTimeImmortalityCount > 0)
             {
                 ignore = true;
                 RemoveOneTimeImortality();

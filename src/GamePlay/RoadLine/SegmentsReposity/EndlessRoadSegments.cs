@@ -56,7 +56,7 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsReposity {
                     allItemCount++;
                 }
                 if (dictionaryLevel == firstExtremeLevel) {
-                    normalizedFirstExtremeLevel = groupsByLevel.Count - 1;
+                    normalizedFirstExtremeLevel = Mathf.Max(0, groupsByLevel.Count - 1);
                 }
                 dictionaryLevel++;
             }
