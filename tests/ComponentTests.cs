@@ -9,7 +9,6 @@ using GALDETRO.Host;
 using GALDETRO.Pooling;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 
 namespace GALDETRO.Tests
@@ -104,7 +103,7 @@ namespace GALDETRO.Tests
         {
             var trigger = Build.Add<TimeTrigger>(Build.Obj("Trigger"), "countingDownFlag", true, "countDownTime", 1f);
             bool fired = false;
-            ((UnityEvent)Build.Get(trigger, "FinishCountingEvent")).AddListener(() => fired = true);
+            Build.Listen(trigger, "FinishCountingEvent", () => fired = true);
             Build.ActivateAll();
 
             Frames(0.5f);
@@ -119,8 +118,8 @@ namespace GALDETRO.Tests
             var invoker = Build.Add<LateInvoker>(Build.Obj("Invoker"));
             var trigger = Build.Add<TimeRandomTrigger>(Build.Obj("Trigger"), "minInterval", 1f, "maxInterval", 1f);
             int awakes = 0, triggers = 0;
-            ((UnityEvent)Build.Get(invoker, "awakeEvent")).AddListener(() => awakes++);
-            ((UnityEvent)Build.Get(trigger, "triggeredEvent")).AddListener(() => triggers++);
+            Build.Listen(invoker, "awakeEvent", () => awakes++);
+            Build.Listen(trigger, "triggeredEvent", () => triggers++);
             Build.ActivateAll();
 
             Frames(0.5f);

@@ -8,7 +8,6 @@ using GALDETRO.Platform.Analytics;
 using GALDETRO.Platform.Payment;
 using GALDETRO.PlayerProgress;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 
 namespace GALDETRO.Tests
@@ -22,8 +21,8 @@ namespace GALDETRO.Tests
         {
             var go = Build.Obj("Purchase");
             var purchasing = Build.Add<T>(go, fields);
-            ((UnityEvent)Build.Get(purchasing, "purchaseSuccessEvent")).AddListener(() => result = "paid");
-            ((UnityEvent)Build.Get(purchasing, "purchaseFailEvent")).AddListener(() => result = "failed");
+            Build.Listen(purchasing, "purchaseSuccessEvent", () => result = "paid");
+            Build.Listen(purchasing, "purchaseFailEvent", () => result = "failed");
             Build.ActivateAll();
             return purchasing;
         }
@@ -63,9 +62,9 @@ namespace GALDETRO.Tests
         public void HighScoreIsSubmittedOnlyAfterAllStoriesAndTheBoardShows()
         {
             var submit = Build.Add<SubmitHighScore>(Build.Obj("Submit"));
-            ((UnityEvent)Build.Get(submit, "successEvent")).AddListener(() => result = "submitted");
+            Build.Listen(submit, "successEvent", () => result = "submitted");
             var board = Build.Add<LeaderboardButtonHandler>(Build.Obj("Leaderboard"));
-            ((UnityEvent)Build.Get(board, "successEvent")).AddListener(() => result = "shown");
+            Build.Listen(board, "successEvent", () => result = "shown");
             Build.ActivateAll();
             GameResultProgress.Instance.SetNewHighScore(420);
 

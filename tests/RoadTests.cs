@@ -49,11 +49,12 @@ namespace GALDETRO.Tests
             loader.AddToDictionary("A", new[] { Build.Add<RoadSegment>(Build.Prefab("A"), "segmentLength", 1f) });
             loader.AddToDictionary("B", new[] { Build.Add<RoadSegment>(Build.Prefab("B"), "segmentLength", 2f) });
             var finished = new List<string>();
-            loader.AddClonningRoadSegmentsSceneRequest("A", result => finished.Add("A " + string.Join(" ", result.Select(s => s.SegmentLength))));
+            System.Action<RoadSegment[]> Record(string name) => result => finished.Add(name + " " + string.Join(" ", result.Select(s => s.SegmentLength)));
+            loader.AddClonningRoadSegmentsSceneRequest("A", Record("A"));
             StandIn.Frame(Step);
 
             loader.CancelAllCurrentRequests();
-            loader.AddClonningRoadSegmentsSceneRequest("B", result => finished.Add("B " + string.Join(" ", result.Select(s => s.SegmentLength))));
+            loader.AddClonningRoadSegmentsSceneRequest("B", Record("B"));
             Frames(0.5f);
 
             Assert.Equal(new[] { "B 2" }, finished);
