@@ -13,7 +13,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J22 shared components and the engine behaviours they rest on, and the movement and activation slips.</summary>
+    /// <summary>Shared components and the engine behaviours they rest on, movement and activation.</summary>
     public class ComponentTests : World
     {
         [Fact]

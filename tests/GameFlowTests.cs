@@ -13,7 +13,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J2 tutorial, J4 story run, J5 endless road, J10 HUD, J11 game over and saving, J12 pause and restart, J19 road and world.</summary>
+    /// <summary>Tutorial, story run, endless road, HUD, game over and saving, pause and restart, road and world.</summary>
     public class GameFlowTests : World
     {
         private static float PlayerX => Player.transform.position.x;

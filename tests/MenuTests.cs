@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J1 intro, J3 menu content, J4 story launch, J5 endless lock, J15 sound, J17 characters, J18 replaying the intro.</summary>
+    /// <summary>Intro, menu content, story launch, endless lock, sound, characters, replaying the intro.</summary>
     public class MenuTests : World
     {
         private static string ActiveScene => SceneManager.GetActiveScene().name;

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J13 purchases, J14 leaderboard, J16 analytics, through the billing, sign-in and analytics stand-ins.</summary>
+    /// <summary>Purchases, leaderboard, analytics, through the billing, sign-in and analytics stand-ins.</summary>
     public class PlatformTests : World
     {
         private string result;

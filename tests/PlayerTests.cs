@@ -16,7 +16,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J6 controls, J7 collisions, J8 powerups and abilities, J9 pet bonus, J22 pooled explosions, on the host's story roads.</summary>
+    /// <summary>Controls, collisions, powerups and abilities, pet bonus, pooled explosions, on the host's story roads.</summary>
     public class PlayerTests : World
     {
         // Story 0's road: coins at x 12-15.6, a rock at 19 under the coin arc of a jump, rocks at 34 and 49.7.

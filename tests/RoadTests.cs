@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>The segment sources' rules (J19): levels in order, shuffled within each level, then the extreme levels.</summary>
+    /// <summary>The segment sources' rules: levels in order, shuffled within each level, then the extreme levels.</summary>
     public class RoadTests : World
     {
         private static RoadSegmentsGroup Group(int level, string segmentName)

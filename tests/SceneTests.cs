@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J18 scene loading: SceneLoader with its loading screen, held activation and a second load refused.</summary>
+    /// <summary>Scene loading: SceneLoader with its loading screen, held activation and a second load refused.</summary>
     public class SceneTests : World
     {
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace GALDETRO.Tests
 {
-    /// <summary>J20 dev tools and J21 the plugin helper components.</summary>
+    /// <summary>Dev tools and the plugin helper components.</summary>
     public class ToolTests : World
     {
         [Fact]

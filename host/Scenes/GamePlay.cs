@@ -1,7 +1,7 @@
 // "Scenes/GamePlay", loaded additively by the preloader: the player with its state machine, the road
 // line, camera, road spawner and its reposities, backgrounds and clouds, the pet, the powerup
 // controllers, explosions, progress, HUD, pause and game-over panels, tap buttons and the tutorial UI,
-// wired as GAPS.md section 6 says. Roots are made in the Awake order the code needs: StaticReset,
+// wired to each other. Roots are made in the Awake order the code needs: StaticReset,
 // then InteractiveItemGlobalInitializer, TransformBinderGlobal and MeshSpriteGlobal, then the rest.
 // World: the road line at y = 0, the player starts at x = 0 and runs right; the camera follows the
 // player in x; the pet's waypoints hang on the camera. Prefabs (bullets, particles) are assets, built once.
@@ -605,7 +605,7 @@ namespace GALDETRO.Host
                     "tutorialFog", fog, "pauseButton", pauseButton);
             }
 
-            /// <summary>The UnityEvent wiring of GAPS.md section 6 that crosses the groups.</summary>
+            /// <summary>The UnityEvent wiring that crosses the groups.</summary>
             private void Wire()
             {
                 Build.Add<InteractiveItemGlobalInitializer>(initializer, "playerTransform", playerObject.transform,
