@@ -9,11 +9,11 @@ namespace GALDETRO.GamePlay
     [DisallowMultipleComponent]
     public class GameInput : MonoBehaviour
     {
-        [HeaderAttribute("Input events")]
+        [Header("Input events")]
         [SerializeField] UnityEvent tapDownEvent = new UnityEvent();
         [SerializeField] UnityEvent tapUpEvent = new UnityEvent();
         [SerializeField] UnityEvent tapPowerUp = new UnityEvent();
-        [HeaderAttribute("Activation")]
+        [Header("Activation")]
         [SerializeField] bool activeTapDown = true;
         [SerializeField] bool activeTapUp = true;
         [SerializeField] bool activeTapPowerup = true;

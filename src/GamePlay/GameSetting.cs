@@ -25,7 +25,7 @@ namespace GALDETRO.GamePlay
         float storyLength = 0;
 
 
-        [HeaderAttribute("")]
+        [Header("")]
         [SerializeField]
         float initialSpeed = 6f;
 
@@ -75,9 +75,9 @@ namespace GALDETRO.GamePlay
                 return null;
             }
 
-            int randomInt = Random.Range(0, backgroundMusic.Count);
+            int randomIndex = Random.Range(0, backgroundMusic.Count);
 
-            return backgroundMusic[randomInt];
+            return backgroundMusic[randomIndex];
         }
 
         public float GetItemEffectiveTime(PowerupKind powerupKind)

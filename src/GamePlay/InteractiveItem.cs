@@ -112,9 +112,9 @@ namespace GALDETRO.GamePlay
             Instances.Add(this);
         }
 
-        ExplosionKind FetchExplosionKind(GameObject gameObject)
+        ExplosionKind FetchExplosionKind(GameObject other)
         {
-            ExplosionKindTag explosionKindTag = gameObject.GetComponent<ExplosionKindTag>();
+            ExplosionKindTag explosionKindTag = other.GetComponent<ExplosionKindTag>();
 
             if (explosionKindTag == null)
             {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GALDETRO.GamePlay.Progress;
-using Object = UnityEngine.Object;
 
 namespace GALDETRO.GamePlay
 {

@@ -47,9 +47,9 @@ namespace GALDETRO.GamePlay
 			};
 		}
 
-		public void AddTransform(Transform transformBinder, TransformBindingTarget targetTransform)
+		public void AddTransform(Transform transformBinder, TransformBindingTarget bindingTarget)
 		{
-			transformBinders[targetTransform].Add(transformBinder);
+			transformBinders[bindingTarget].Add(transformBinder);
 		}
 
 		private void Update()
@@ -60,16 +60,16 @@ namespace GALDETRO.GamePlay
 
 		private void BindAll()
 		{
-			foreach (var targetTransform in transformBinders.Keys)
+			foreach (var bindingTarget in transformBinders.Keys)
 			{
-				UpdateTransformForTarget(targetTransform);
+				UpdateTransformForTarget(bindingTarget);
 			}
 		}
 
-		private void UpdateTransformForTarget(TransformBindingTarget targetTransform)
+		private void UpdateTransformForTarget(TransformBindingTarget bindingTarget)
 		{
-			var transforms = transformBinders[targetTransform];
-			var position = targetTransforms[targetTransform].position;
+			var transforms = transformBinders[bindingTarget];
+			var position = targetTransforms[bindingTarget].position;
 
 			for (var i = transforms.Count - 1; i >= 0; i--)
 			{

@@ -30,8 +30,3 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }
-
-namespace UnityEngine.Assertions
-{
-    public static class Assert { }
-}

@@ -164,8 +164,7 @@ namespace GALDETRO.GamePlay.ArealActivation
 
         bool ShouldDeactivate(ArealActivationObject activationObject)
         {
-            float objectRightX = activationObject.RightX;
-            return objectRightX < referenceLeft;
+            return activationObject.RightX < referenceLeft;
         }
 
         void CalculateReferenceLeftAndRight()

@@ -103,7 +103,7 @@ namespace GALDETRO.GamePlay.CloneRoadSegment
         {
             if(!roadsegmentsDictionary.ContainsKey(sceneName))
             {
-                throw new System.Exception("CloneRoadSegmentLoader.StartClonningRoadSegmentsScene: sceneName not found in dictionary");
+                throw new System.Exception("CloneRoadSegmentLoader.AddClonningRoadSegmentsSceneRequest: sceneName not found in dictionary");
             }
 
             CloneRoadSegmentRequest newRequest = new CloneRoadSegmentRequest()

@@ -25,11 +25,9 @@ namespace GALDETRO.GamePlay.GameLogicHelper
 
         private IEnumerator UpdateTrigger()
         {
-            float nextInterval = 0.00f;
             while (true)
             {
-                nextInterval = Random.Range(minInterval, maxInterval);
-                yield return new WaitForSeconds(nextInterval);
+                yield return new WaitForSeconds(Random.Range(minInterval, maxInterval));
                 triggeredEvent.Invoke();
             }
         }

@@ -23,9 +23,9 @@ namespace GALDETRO.GamePlay.Junk
             tempPos.y = heightPos;
             this.transform.position = tempPos;
 
-            tempPos = this.transform.localScale;
-            tempPos.y = length;
-            this.transform.localScale = tempPos;
+            Vector3 scale = this.transform.localScale;
+            scale.y = length;
+            this.transform.localScale = scale;
         }
 
         public void OnDrawGizmos()

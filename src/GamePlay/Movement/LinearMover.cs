@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 
@@ -18,7 +19,7 @@ namespace GALDETRO.GamePlay.Movement
 
         #endregion
          
-        private System.Collections.Generic.List<LinearBoost> linearBoosts = new System.Collections.Generic.List<LinearBoost>();
+        private List<LinearBoost> linearBoosts = new List<LinearBoost>();
 
         #region Public propoerties
         public FlexibleVector3 Velocity

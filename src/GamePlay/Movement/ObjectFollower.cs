@@ -10,7 +10,7 @@ namespace GALDETRO.GamePlay.Movement
         [Header("Subject")]
         Transform subjectTransform = null;
 
-        [HeaderAttribute("Target")]
+        [Header("Target")]
         [SerializeField] Transform targetTransform = null;
         [SerializeField] bool calculatePositionCorrectionAtEnable = false;
 
@@ -24,7 +24,7 @@ namespace GALDETRO.GamePlay.Movement
         [SerializeField] bool followPositonY = true;
         [SerializeField] bool followPositonZ = true;
 
-        [HeaderAttribute("Position Correction")]
+        [Header("Position Correction")]
         [SerializeField] Vector3 positionCorrection;
 
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using GALDETRO.GamePlay.Movement;
 using UnityEngine;
 
 

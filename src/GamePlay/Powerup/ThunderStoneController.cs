@@ -3,7 +3,6 @@ using UnityEngine;
 using GALDETRO.GamePlay.Movement;
 
 using GALDETRO.Sound;
-using SoundEffectHandler = GALDETRO.Sound.SoundEffectHandler;
 using System.Collections;
 
 namespace GALDETRO.GamePlay.Powerup

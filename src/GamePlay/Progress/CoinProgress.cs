@@ -18,8 +18,8 @@ namespace GALDETRO.GamePlay.Progress
         {
             get
             {
-                int petLevel = GameSetting.CurrentSetting.PlayerLevel;
-                return GameSetting.CurrentSetting.PlayerPrototype.GetBonusCoins((int)coins, petLevel) + Coins;
+                int playerLevel = GameSetting.CurrentSetting.PlayerLevel;
+                return GameSetting.CurrentSetting.PlayerPrototype.GetBonusCoins((int)coins, playerLevel) + Coins;
             }
         }
 

@@ -30,8 +30,8 @@ namespace GALDETRO.GamePlay.Progress
         {
             get
             {
-                int petLevel = GameSetting.CurrentSetting.PlayerLevel;
-                return GameSetting.CurrentSetting.PlayerPrototype.GetBonusScore((int)score, petLevel) + Score;
+                int playerLevel = GameSetting.CurrentSetting.PlayerLevel;
+                return GameSetting.CurrentSetting.PlayerPrototype.GetBonusScore((int)score, playerLevel) + Score;
             }
         }
 

@@ -2,7 +2,6 @@ using GALDETRO.GamePlay.Movement;
 using GALDETRO.GamePlay.Progress;
 using UnityEngine;
 
-using using_Assert = UnityEngine.Assertions.Assert;
 
 namespace GALDETRO.GamePlay.RoadLine
 {

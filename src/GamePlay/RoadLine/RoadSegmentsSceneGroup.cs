@@ -41,9 +41,9 @@ namespace GALDETRO.GamePlay.RoadLine {
             }
             int minIndex = allLevelSorted.Count - numberOfExtremeLevel;
 
-            int rndLevelIndex = allLevelSorted[Random.Range(minIndex, allLevelSorted.Count)];
+            int rndLevel = allLevelSorted[Random.Range(minIndex, allLevelSorted.Count)];
 
-            int rndSceneNameIndex = ScenesNamesByLevels[rndLevelIndex][Random.Range(0, ScenesNamesByLevels[rndLevelIndex].Count)];
+            int rndSceneNameIndex = ScenesNamesByLevels[rndLevel][Random.Range(0, ScenesNamesByLevels[rndLevel].Count)];
 
             return allSceneNames[rndSceneNameIndex];
         }

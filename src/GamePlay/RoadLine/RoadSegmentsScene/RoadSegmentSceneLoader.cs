@@ -103,7 +103,7 @@ namespace GALDETRO.GamePlay.RoadLine.RoadSegmentsScene {
         }
 
         private RoadSegmentsSceneHandler FindRoadSegmentScene(string sceneName) {
-            return RoadSegmentsSceneHandler.FindByNameSceneName(sceneName);
+            return RoadSegmentsSceneHandler.FindBySceneName(sceneName);
         }
 
         private void FreeRoagSegmentsFromRoadSegmentsSceneHandler(RoadSegmentsSceneHandler handler) {

@@ -39,7 +39,7 @@ namespace GALDETRO.GamePlay.RoadLine.RoadSegmentsScene {
             return null;
         }
 
-        public static RoadSegmentsSceneHandler FindByNameSceneName(string sceneName) {
+        public static RoadSegmentsSceneHandler FindBySceneName(string sceneName) {
             return FindByGameObjectName(GetObjectNameFromSceneName(sceneName));
         }
     }

@@ -19,8 +19,7 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsReposity {
                 currentIndex = 0;
             }
 
-            RoadSegment nextSegment = segments[currentIndex];
-            return nextSegment;
+            return segments[currentIndex];
         }
     }
 }

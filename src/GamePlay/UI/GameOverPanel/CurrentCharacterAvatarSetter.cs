@@ -20,7 +20,7 @@ namespace GALDETRO.GamePlay.UI.GameOverPanel
 		protected override void OnSetContent()
 		{
 			CacheComponents();
-			GetComponent<Image>().sprite = GameSetting.CurrentSetting.PlayerPrototype.Avatar;
+			image.sprite = GameSetting.CurrentSetting.PlayerPrototype.Avatar;
 			image.SetNativeSize();
         }
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 using GALDETRO.UI;
 
 namespace GALDETRO.GamePlay.UI.GameOverPanel

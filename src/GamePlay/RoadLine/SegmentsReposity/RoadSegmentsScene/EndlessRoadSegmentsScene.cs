@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GALDETRO.GamePlay.CloneRoadSegment;
 using UnityEngine;
 
@@ -11,7 +12,7 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsReposity.RoadSegmentsScene {
         private int[] endlessBeforeExtremeRoute;
         private bool extremeLevelFlag;
 
-        private readonly System.Collections.Generic.List<RoadSegment> roadSegments = new System.Collections.Generic.List<RoadSegment>();
+        private readonly List<RoadSegment> roadSegments = new List<RoadSegment>();
         private int currentBeforExtremeRouteIndex = 1;
 
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GALDETRO.GamePlay.CloneRoadSegment;
 using GALDETRO.GamePlay.RoadLine.RoadSegmentsScene;
 using UnityEngine;
@@ -6,12 +7,10 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsReposity.RoadSegmentsScene {
     public class RandomRoadSegmentsScene : RoadSegmentsReposity {
         [SerializeField] private RoadSegmentsSceneGroup roadSegmentsSceneGroup;
 
-        private readonly System.Collections.Generic.List<RoadSegment> roadSegments = new System.Collections.Generic.List<RoadSegment>();
+        private readonly List<RoadSegment> roadSegments = new List<RoadSegment>();
 
         protected override void Initialize() {
             instantiateOutput = false;
-
-            var _ = RoadSegmentSceneLoader.Current;
 
             //Load all first roadSegment. Dont use the async cloneLoader
             for (int i = 0; i < roadSegmentsSceneGroup.AllSceneNames.Length; i++) {
