@@ -47,9 +47,7 @@ namespace GALDETRO.GamePlay.Pet
         private Vector3 GetRoadSegmentPosition()
         {
             var offset = Vector3.right * this.roadSegmentSpawningOffsetX;
-            var roadSegmentPosition = this.coinsDashTransform.position + offset;
-
-            return roadSegmentPosition;
+            return this.coinsDashTransform.position + offset;
         }
         #endregion
         #endregion

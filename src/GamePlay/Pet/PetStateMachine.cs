@@ -38,7 +38,7 @@ namespace GALDETRO.GamePlay.Pet
 
             this.InitializeControllers();
             
-            this.GetStateHandlingPlayerDeadId();
+            this.CacheStateHandlingPlayerDeadId();
             
             this.Sleep();
 
@@ -48,7 +48,7 @@ namespace GALDETRO.GamePlay.Pet
 
         #region Private methods
 
-        private void GetStateHandlingPlayerDeadId()
+        private void CacheStateHandlingPlayerDeadId()
         {
             this.stateHandlingPlayerDeadId = this.stateControllers.IndexOf(this.stateHandlingPlayerDead);
         }
@@ -62,14 +62,14 @@ namespace GALDETRO.GamePlay.Pet
 
         private void InitializeControllers()
         {
-            foreach (var t in this.stateControllers)
+            foreach (var controller in this.stateControllers)
             {
-                t.PetGameObject = this.gameObject;
-                t.PetStateMachine = this;
-                t.PetAnimationController = petAnimationController;
-                t.PlayerCollider = this.playerCollider;
-                t.GreenPowerCollider = this.greenPowerCollider;
-                t.Initialize();
+                controller.PetGameObject = this.gameObject;
+                controller.PetStateMachine = this;
+                controller.PetAnimationController = petAnimationController;
+                controller.PlayerCollider = this.playerCollider;
+                controller.GreenPowerCollider = this.greenPowerCollider;
+                controller.Initialize();
             }
         }
 
@@ -126,8 +126,8 @@ namespace GALDETRO.GamePlay.Pet
         
         private void Sleep()
         {
-            foreach (var t in this.stateControllers)
-                t.gameObject.SetActive(false);
+            foreach (var controller in this.stateControllers)
+                controller.gameObject.SetActive(false);
             
             currentController = null;
             currentState = -1;

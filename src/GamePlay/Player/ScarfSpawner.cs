@@ -26,9 +26,9 @@ namespace GALDETRO.GamePlay.Player
             }
         }
 
-        private void SetUiLayer(GameObject gameObject)
+        private void SetUiLayer(GameObject scarf)
         {
-            gameObject.layer = LayerMask.NameToLayer("UI");
+            scarf.layer = LayerMask.NameToLayer("UI");
         }
     }
 }

@@ -7,8 +7,7 @@ namespace GALDETRO.GamePlay.Player
     {
         private void Awake()
         {
-            float speed = GameSetting.CurrentSetting.InitialSpeed;
-            GetComponent<LinearMover>().Velocity.SetOriginalX(speed);
+            GetComponent<LinearMover>().Velocity.SetOriginalX(GameSetting.CurrentSetting.InitialSpeed);
         }
     }
 }

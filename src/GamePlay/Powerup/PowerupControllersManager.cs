@@ -41,10 +41,9 @@ namespace GALDETRO.GamePlay.Powerup
 
 		private void FindPowerupControllers()
 		{
-			PowerupController controller = null;
 			foreach(Transform child in transform)
 			{
-				controller = child.GetComponent<PowerupController>();
+				var controller = child.GetComponent<PowerupController>();
 
 				if (controller != null)
 				{

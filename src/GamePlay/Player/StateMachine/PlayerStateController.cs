@@ -115,10 +115,7 @@ namespace GALDETRO.GamePlay.Player.StateMachine
 		/// </summary>
 	    protected void SwitchToDieFallState()
 		{
-			// Get controller of DieFallState
-			DieStateController dieFallStateController = playerStateMachine.DieFallStateController;
-
-			SwitchToDieState(dieFallStateController);
+			SwitchToDieState(playerStateMachine.DieFallStateController);
 		}
 
 		/// <summary>
@@ -127,10 +124,7 @@ namespace GALDETRO.GamePlay.Player.StateMachine
 		/// </summary>
 	    protected void SwitchToDieFadeState()
 		{
-			// Get controller of DieFadeState
-			DieStateController dieFadeStateController = playerStateMachine.DieFadeStateController;
-
-			SwitchToDieState(dieFadeStateController);
+			SwitchToDieState(playerStateMachine.DieFadeStateController);
 		}
 
 		/// <summary>

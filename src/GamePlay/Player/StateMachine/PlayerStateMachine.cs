@@ -79,7 +79,7 @@ namespace GALDETRO.GamePlay.Player.StateMachine
 
             if (!stateController.Initialized)
 		    {
-		        InitializeControllers(stateController);
+		        InitializeController(stateController);
 		    }
 		}
 
@@ -180,15 +180,15 @@ namespace GALDETRO.GamePlay.Player.StateMachine
 	    {
 	        foreach (PlayerStateController controller in stateControllers.Values)
 	        {
-                InitializeControllers(controller);
+                InitializeController(controller);
 	        }
 	    }
 
         /// <summary>
-        /// Initialize player state controllers.
+        /// Initialize a player state controller.
         /// </summary>
         /// <param name="controller">Counterpart controller for current active state controller.</param>
-        private void InitializeControllers(PlayerStateController controller)
+        private void InitializeController(PlayerStateController controller)
         {
             controller.enabled = false;
 

@@ -12,7 +12,6 @@ namespace GALDETRO.GamePlay.Powerup.Fire
 		private Transform targetPosition;
 
 		/// <summary>
-		/// Center point where this flaming object is positioned.
 		/// This instance is used to give effect when fire bullet collides with it.
 		/// </summary>
 		private InteractiveItem interactiveItem;
