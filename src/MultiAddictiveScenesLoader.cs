@@ -26,7 +26,7 @@ namespace GALDETRO
         public void StartLoading(
             string[] sceneNames, float[] progressWeights, Action finishCallback)
         {
-            InitializeLoadingScene();
+            InitializeLoadingScreen();
 
             totalProgress = 0;
             StartCoroutine(LoadScenes(sceneNames, progressWeights, finishCallback));
@@ -87,7 +87,7 @@ namespace GALDETRO
         }
 
         /// <summary>
-        /// Destroy the loading scene
+        /// Destroys the loading screen.
         /// 
         /// </summary>
         public void Finish()
@@ -95,7 +95,7 @@ namespace GALDETRO
             Destroy(loadingScreen.gameObject);
         }
 
-        private void InitializeLoadingScene()
+        private void InitializeLoadingScreen()
         {
             loadingScreen = Instantiate(loadingScreenPrototype);
             loadingScreen.Activate();

@@ -41,11 +41,6 @@ namespace GALDETRO
 
         public string SceneName { get => sceneName; set => sceneName = value; }
 
-        public SceneLoader()
-        {
-
-        }
-
         public void StartLoading()
         {
             // Only one load per loader runs at a time; the flag is cleared when the operation
@@ -56,7 +51,7 @@ namespace GALDETRO
             }
 
             loadingFlag = true;
-            InitializeLoadingScene();
+            InitializeLoadingScreen();
             StartCoroutine(LoadSceneAsync());
         }
 
@@ -122,7 +117,7 @@ namespace GALDETRO
             yield return null;
         }
 
-        private void InitializeLoadingScene()
+        private void InitializeLoadingScreen()
         {
             loadingScreen = Instantiate(loadingScreenPrototype);
             loadingScreen.Activate();

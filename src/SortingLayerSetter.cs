@@ -1,13 +1,8 @@
 /*
- * Component with no behaviour beyond an empty constructor.
+ * Component with no behaviour.
  */
 using UnityEngine;
 
 public class SortingLayerSetter : MonoBehaviour
 {
-    public SortingLayerSetter()
-    {
-
-    }
-
 }

@@ -39,7 +39,7 @@ namespace GALDETRO.Animation {
 		public void SetAniamtion() {
 			// The callbacks forward to finishEvent and animationEvent, so listeners wired in the
 			// Inspector run when the controller calls them.
-			animationController.SetAnimation(animationName, loop, timeScale, new System.Action(FinishCallback), new System.Action<GaldetroEventParameter>(EventCallback));
+			animationController.SetAnimation(animationName, loop, timeScale, FinishCallback, EventCallback);
 		}
 
 		private void FinishCallback() {

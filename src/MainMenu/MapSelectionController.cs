@@ -19,7 +19,7 @@ namespace GALDETRO.MainMenu
             if (setFlag)
                 return;
 
-            if (GALDETRO.PlayerProgress.StoryProgress.Instance.FurthestStoryFinished + 1 < 5)
+            if (GALDETRO.PlayerProgress.StoryProgress.Instance.FurthestStoryFinished + 1 < GALDETRO.PlayerProgress.StoryProgress.TotalStories)
                 selectedMap = GALDETRO.PlayerProgress.StoryProgress.Instance.FurthestStoryFinished + 1;
             else
                 selectedMap = (-1);

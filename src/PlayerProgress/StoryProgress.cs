@@ -21,7 +21,7 @@ namespace GALDETRO.PlayerProgress
         public const int TotalStories = 5;
 
         private const string NumberOfFinishedStoriesKey = "StoryProgress_NumberOfFinishedStoriesKey";
-        private const string FinishedStoryId = "StoryProgress_FinishedStoryId";
+        private const string FinishedStoryIdKey = "StoryProgress_FinishedStoryId";
 
         private List<int> finishedStories;
 
@@ -118,12 +118,12 @@ namespace GALDETRO.PlayerProgress
                 return false;
             }
 
-            int numberOfFinishedStoriesKey = PlayerPrefs.GetInt(NumberOfFinishedStoriesKey);
+            int numberOfFinishedStories = PlayerPrefs.GetInt(NumberOfFinishedStoriesKey);
 
             finishedStories = new List<int>();
-            for (int index = 0; index < numberOfFinishedStoriesKey; index++)
+            for (int index = 0; index < numberOfFinishedStories; index++)
             {
-                int storyNumber = PlayerPrefs.GetInt($"{FinishedStoryId}{index}");
+                int storyNumber = PlayerPrefs.GetInt($"{FinishedStoryIdKey}{index}");
                 finishedStories.Add(storyNumber);
             }
 
@@ -143,7 +143,7 @@ namespace GALDETRO.PlayerProgress
             // stops at the saved count.
             for (int index = 0; index < finishedStories.Count; index++)
             {
-                PlayerPrefs.SetInt($"{FinishedStoryId}{index}", finishedStories[index]);
+                PlayerPrefs.SetInt($"{FinishedStoryIdKey}{index}", finishedStories[index]);
             }
 
             PlayerPrefs.Save();

@@ -20,7 +20,7 @@ namespace GALDETRO.Pooling
         /// With alwaysAvailable set this is true even when the list is empty, which TakeOne covers
         /// by creating a copy.
         /// </summary>
-        public override bool Available => alwaysAvailable ? true : recyclableObjects.Count > 0;
+        public override bool Available => alwaysAvailable || recyclableObjects.Count > 0;
 
         public override T TakeOne<T>()
         {
@@ -32,13 +32,13 @@ namespace GALDETRO.Pooling
 
             // Taking from the end avoids shifting the list, so the most recently returned object
             // comes out first.
-            var gameObject = recyclableObjects[recyclableObjects.Count - 1];
+            var recyclableObject = recyclableObjects[recyclableObjects.Count - 1];
             recyclableObjects.RemoveAt(recyclableObjects.Count - 1);
-            gameObject.gameObject.SetActive(true);
+            recyclableObject.gameObject.SetActive(true);
 
             // Returns null when the object has no component of type T, even though the object has
             // already left the list and been activated.
-            return gameObject.GetComponent<T>();
+            return recyclableObject.GetComponent<T>();
         }
 
         private void Awake()

@@ -19,11 +19,6 @@ namespace GALDETRO.Sound
 
         //===========================
 
-        public BackgroundMusicTriggerer()
-        {
-
-        }
-
         private void Awake()
         {
             if (playAtWake)

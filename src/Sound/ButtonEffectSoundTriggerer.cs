@@ -15,11 +15,6 @@ namespace GALDETRO.Sound
         [SerializeField]
         private Button button;
 
-        public ButtonEffectSoundTriggerer()
-        {
-
-        }
-
         private void Awake()
         {
             if(button != null)

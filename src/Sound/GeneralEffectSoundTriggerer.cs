@@ -13,11 +13,6 @@ namespace GALDETRO.Sound
         [SerializeField]
         private AudioClip presetEffectSound;
         
-        public GeneralEffectSoundTriggerer()
-        {
-
-        }
-
         public void TriggerPresetEffect()
         {
             SoundManager.PlayEffect(presetEffectSound);

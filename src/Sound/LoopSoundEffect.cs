@@ -15,11 +15,6 @@ namespace GALDETRO.Sound
 
         private bool loopingFlag;
 
-        public LoopSoundEffect()
-        {
-
-        }
-
         public void StartLooping()
         {
             // A second StartLooping while a loop is running is ignored, so one Loop coroutine

@@ -15,11 +15,6 @@ namespace GALDETRO.Sound
         [SerializeField]
         private AudioClip audioClip;
 
-        public SeperateSoundEffectTriggerer()
-        {
-
-        }
-
         public void TriggerPreset()
         {
             audioSource.PlayOneShot(audioClip);

@@ -62,7 +62,7 @@ namespace GALDETRO.Platform.Ads
         {
             if (!PlayerPrefs.HasKey(AdsEnableKey)) { return false; }
 
-            AdsEnable = PlayerPrefs.GetInt(AdsEnableKey) == 1 ? true : false;
+            AdsEnable = PlayerPrefs.GetInt(AdsEnableKey) == 1;
 
             return true;
         }

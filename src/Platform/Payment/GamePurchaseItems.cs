@@ -22,8 +22,7 @@ namespace GALDETRO.Platform.Payment
                         "expected path: " + purchaseItemsPath);
                 }
 
-                return
-                    Resources.Load<GamePurchaseItems>(purchaseItemsPath);
+                return result;
             }
         }
 

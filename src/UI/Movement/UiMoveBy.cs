@@ -23,11 +23,6 @@ namespace GALDETRO.UI.Movement
         private float speed;
         private Vector2 targetPosition;
 
-        public UiMoveBy()
-        {
-
-        }
-
         private void Awake()
         {
             // Keeps Update from running before a move starts, unless StartMoving was already

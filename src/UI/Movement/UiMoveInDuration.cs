@@ -22,11 +22,6 @@ namespace GALDETRO.UI.Movement
         private float timeCounter;
 
 
-        public UiMoveInDuration()
-        {
-
-        }
-
         private void Awake()
         {
             if (!movingFlag)
