@@ -271,7 +271,6 @@ namespace GALDETRO.GamePlay.Player
             {
                 ignore = true;
             }
-
             else if (OneTimeImmortalityCount > 0)
             {
                 ignore = true;

@@ -2,7 +2,6 @@ using GALDETRO.GamePlay.Movement;
 using GALDETRO.GamePlay.Progress;
 using UnityEngine;
 
-
 namespace GALDETRO.GamePlay.RoadLine
 {
 	[RequireComponent(typeof(ObjectFollowerSimple))]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GALDETRO.GamePlay.CloneRoadSegment;
-using GALDETRO.GamePlay.RoadLine.RoadSegmentsScene;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.RoadLine.SegmentsReposity.RoadSegmentsScene {
